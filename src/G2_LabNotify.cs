@@ -1,0 +1,77 @@
+using UnityEngine;
+using EVVONEX;
+
+/// <summary>
+/// Lab tab badge: counts affordable upgrades and whether an enchant is affordable.
+/// </summary>
+public class G2_LabNotify : MonoBehaviour {
+
+	public GameObject 	 _tabbNotify;
+	public int      _num;
+	public bool		_enchant;
+
+	int _curTblID = 0;
+	int _curCoin = 0;
+	int _reqCoin = 0;
+
+	double _reqGold = 0;
+	double _curretnGold = 0;
+
+	void OnEnable ()
+	{
+
+		EventManager.OnCheckEverySecound += Check;
+	}
+	
+	void Check()
+	{
+		_num = 0;
+
+		//선원육성 갯수 파악.
+		_curTblID = BF_DataManager.Instance.playerData._LabInfo [1].labID;
+		// Slot 1 needs only gold; slots 2 to 6 also need the matching skill unlocked, with skill
+		// index i - 2.
+		_reqGold  = BF_DataManager.Instance.playerData._LabInfo [1].reqGold;
+		_curretnGold = BF_DataManager.Instance.playerData.gold;
+		if (_curretnGold >= _reqGold) {
+						_num++;
+				}
+
+		for (int i = 2; i < 7; i++) {
+						_curTblID = BF_DataManager.Instance.playerData._LabInfo [i].labID;
+						_reqGold = BF_DataManager.Instance.playerData._LabInfo [i].reqGold;
+						_curretnGold = BF_DataManager.Instance.playerData.gold;
+						if (_curretnGold >= _reqGold && BF_DataManager.Instance.playerData._SkillInfo [i - 2].isUnlock) {
+								_num++;
+						}
+				}
+
+		//인챈트 파악.
+		  _curCoin = BF_DataManager.Instance.playerData._coin;
+		  _reqCoin = BF_Table.Instance.GetTblEnchant (BF_DataManager.Instance.playerData._btShipID).reqNum;
+
+		if(_curCoin >= _reqCoin)
+		{
+			_enchant = true;
+		}
+		else
+		{
+			_enchant = false;
+		}
+		NotifiyEnable ();
+	}
+	
+	void NotifiyEnable()
+	{
+		// Shown when any upgrade is affordable or the coin count meets the enchant requirement.
+		if(_num > 0 || _enchant)
+		{
+			_tabbNotify.SetActive(true);
+		}
+		else if(_num == 0 && !_enchant)
+		{
+			_tabbNotify.SetActive(false);
+		}
+	}
+
+}
