@@ -497,4 +497,68 @@ namespace EVVONEX
 
         public bool showGauge; //랩 산출 수치에서 몇%를 flexibleGauge에 표시할 것인지 0 or 1, 0이면 표시 안함
     }
+
+    public struct tbl_Resource
+    {
+        public bool hasValue;
+
+        public int index;
+        public string resource;
+    }
+
+    public struct StringCommon
+    {
+        public string str;
+    }
+
+    public struct tbl_StringCommon
+    {
+        public bool hasValue;
+
+        public int index;
+        /// <summary>
+        /// One string per language, indexed by eLanguage.
+        /// </summary>
+        public StringCommon[] language;
+    }
+
+    public struct RandomItem
+    {
+        public int itemID;
+        public int prob;
+    }
+
+    public struct probTable
+    {
+        public int probMin;
+        public int probMax;
+        public int itemID;
+    }
+
+    public struct tbl_RandomBox
+    {
+        public bool hasValue;
+
+        public int index;
+        public int itmeType;
+        public RandomItem[] RandomItem;
+    }
+
+    /// <summary>
+    /// Slots of playerData._buffInfo.
+    /// </summary>
+    public enum Buff : int
+    {
+        damage = 0,
+        manual = 1,
+    }
+
+    /// <summary>
+    /// Slots of playerData._SkillInfo for labs 6001 and 7001.
+    /// </summary>
+    public enum statSkill : int
+    {
+        WeponActive1 = 3,
+        WeponActive2 = 4,
+    }
 }

@@ -1,0 +1,5 @@
+using UnityEngine;
+
+public class BF_Singleton_MonoBehaviour<T> : Singleton<T> where T : MonoBehaviour
+{
+}

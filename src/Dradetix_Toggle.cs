@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class Dradetix_Toggle : MonoBehaviour
+{
+    public bool _isON;
+
+    public void SetOff()
+    {
+        _isON = false;
+    }
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class G2_Exploration : MonoBehaviour
+{
+    public int _expID;
+}
