@@ -163,6 +163,8 @@ public class JobTests
     public void J08_ClaimingAMissionPaysItsRewardAndRaisesTheTarget()
     {
         Game.New();
+        Game.Run("wait 1");
+        Assert.False(Game.Active("MissionNotify.Notify"));
         Game.Run("call Popup Show MissionPanel");
         Assert.Equal("1/2", Game.Text("Mission0.ProgreeText"));
         Assert.False(Game.Get<Button>("Mission0.btn").interactable);
