@@ -26,7 +26,10 @@ public class Dradetix_NotifyManager : MonoBehaviour
         _icon.gameObject.SetActive(true);
         _text.gameObject.SetActive(true);
 
-        StopCoroutine(_hide);
+        if (_hide != null)
+        {
+            StopCoroutine(_hide);
+        }
         _hide = StartCoroutine(Hide(seconds));
     }
 
