@@ -161,8 +161,11 @@ public static class Scene
 
         GameObject cheat = Obj("Cheat");
         G2_Cheat cheats = Add<G2_Cheat>(cheat);
-        foreach (string field in new[] { "_btn", "_btnGetGold", "_btnGetRedJewel", "_btnGetGreenJewel", "_btnEraseAll" })
-            typeof(G2_Cheat).GetField(field).SetValue(cheats, Button(cheat, field.TrimStart('_')));
+        cheats._btn = Button(cheat, "btn");
+        cheats._btnGetGold = Button(cheat, "btnGetGold");
+        cheats._btnGetRedJewel = Button(cheat, "btnGetRedJewel");
+        cheats._btnGetGreenJewel = Button(cheat, "btnGetGreenJewel");
+        cheats._btnEraseAll = Button(cheat, "btnEraseAll");
         Fill(cheats);
 
         for (int i = 0; i < 3; i++)
