@@ -38,7 +38,8 @@ public static class Commands
         }
         catch (Exception e)
         {
-            answer = "error: " + (e is TargetInvocationException ? e.InnerException : e).GetType().Name + ": " + (e is TargetInvocationException ? e.InnerException : e).Message;
+            Exception cause = e is TargetInvocationException ? e.InnerException : e;
+            answer = "error: " + cause.GetType().Name + ": " + cause.Message;
         }
         return (answer.Length > 0 ? answer + "\n" : "") + Status();
     }

@@ -144,9 +144,9 @@ public static class Scene
         Fill(Add<G2_ExplorationSubNotify>(expNotifyObj))._tabNotify = expNotify;
 
         GameObject buffs = Obj("BuffManager");
-        Fill(Add<G2_Buff_manager>(buffs));
-        buffs.GetComponent<G2_Buff_manager>()._buff1.SetActive(false);
-        buffs.GetComponent<G2_Buff_manager>()._buff2.SetActive(false);
+        G2_Buff_manager buffManager = Fill(Add<G2_Buff_manager>(buffs));
+        buffManager._buff1.SetActive(false);
+        buffManager._buff2.SetActive(false);
 
         GameObject languages = Obj("Language_Tbtn");
         Add<Toggle>(Obj(((int)eLanguage.Korean).ToString(), languages));

@@ -391,7 +391,7 @@ namespace UnityEngine
         internal static bool _loaded;
         internal static int _frame;
         internal static double _time;
-        static Dictionary<string, MethodInfo> _messages = new Dictionary<string, MethodInfo>();
+        static Dictionary<(Type, string, int), MethodInfo> _messages = new Dictionary<(Type, string, int), MethodInfo>();
 
         public static IEnumerable<GameObject> Objects
         {
@@ -568,7 +568,7 @@ namespace UnityEngine
         {
             Type type = c.GetType();
             int count = arg == null ? 0 : 1;
-            string key = type.FullName + "." + message + count;
+            (Type, string, int) key = (type, message, count);
             MethodInfo method;
             if (!_messages.TryGetValue(key, out method))
             {
@@ -598,10 +598,7 @@ namespace UnityEngine
         internal static GameObject Clone(GameObject original)
         {
             Dictionary<Object, Object> map = new Dictionary<Object, Object>();
-            bool loaded = _loaded;
-            _loaded = false;
             GameObject copy = CloneTree(original, null, map);
-            _loaded = loaded;
             foreach (Object o in map.Values)
             {
                 for (Type t = o.GetType(); t != typeof(Object); t = t.BaseType)
