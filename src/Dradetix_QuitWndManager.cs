@@ -11,10 +11,7 @@ public class Dradetix_QuitWndManager : MonoBehaviour {
 	void Update () {
         if (Input.GetKeyDown(KeyCode.Escape))
 	    {
-            // The script stays disabled, so reactivating the object alone won't bring back the
-            // Escape check.
             transform.gameObject.SetActive(false);
-            this.enabled = false;
 	    }
 	}
 }

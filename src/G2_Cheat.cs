@@ -79,9 +79,7 @@ public class G2_Cheat : MonoBehaviour {
     public void ChangeRedJewel() {
         int num = int.Parse(_redJewelAmount.text);
         BF_DataManager.Instance.playerData._jewel += num;
-        // The event receives the added amount, not the new total, unlike the skill code, which
-        // passes the total.
-        EventManager.ChangeJewel(num);
+        EventManager.ChangeJewel(BF_DataManager.Instance.playerData._jewel);
     }
     public void ChangeGreenJewel() {
         int num = int.Parse(_greenJewelAmount.text);

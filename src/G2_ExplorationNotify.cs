@@ -27,6 +27,7 @@ public class G2_ExplorationNotify : MonoBehaviour {
 	}
 	void OnDisable()
 	{
+		EventManager.OnCheckEverySecound -= Check;
 	}
 	void SpendTimeCheck()
 	{
@@ -144,9 +145,6 @@ public class G2_ExplorationNotify : MonoBehaviour {
 
 
 		NotifiyEnable ();
-		// Runs on the first tick only; later counts come from whatever else refreshes these
-		// fields.
-		EventManager.OnCheckEverySecound -= Check;
 	}
 
 	void NotifiyEnable()

@@ -141,9 +141,7 @@ public class G2_LabPreView : MonoBehaviour {
         // When the upgrade option is turned off, the button is hidden rather than just disabled.
         if( _showUpgradeBtn )
         {
-            // The player needs strictly more gold than required, so an exact match still blocks
-            // the upgrade.
-            if (_nextTblID != 0 && _curMoney > _reqMoney)
+            if (_nextTblID != 0 && _curMoney >= _reqMoney)
             {
                 _btnLevelUp.interactable = true;
             }

@@ -576,9 +576,7 @@ public class G2_Laboratory : MonoBehaviour
                 }
                 else if (_LabID == 3)
                 {
-                    // Auto damage takes the current, pre-upgrade row's itemValue1, not the next
-                    // row's.
-                    BF_Singleton<BF_DataManager>.Instance.playerData._autoDamage = BF_Singleton<BF_Table>.Instance.GetTblLab(_curTblID).itemValue1;
+                    BF_Singleton<BF_DataManager>.Instance.playerData._autoDamage = BF_Singleton<BF_Table>.Instance.GetTblLab(BF_Singleton<BF_Table>.Instance.GetTblLab(_curTblID).nextID).itemValue1;
                     BF_Singleton<BF_DataManager>.Instance.playerData._SkillInfo[1].reqMoney = BF_Singleton<BF_Table>.Instance.GetTblLab(BF_Singleton<BF_Table>.Instance.GetTblLab(_curTblID).nextID).itemValue2;
 
                     int _btheard1 = BF_Singleton<BF_Table>.Instance.GetTblLab(_curTblID).itemValue3;

@@ -90,12 +90,12 @@ public class G2_Mission : MonoBehaviour
 
     void Next()
     {
-        // The next mission ID is stored even when it is 0. Progress is not reset, so any surplus
+        // Progress is not reset, so any surplus
         // carries over to the next mission.
-        BF_Singleton<BF_DataManager>.Instance.playerData._missionInfo[_missionID].missionID = BF_Singleton<BF_Table>.Instance.GetTblMission(curTblID).nextID;
 
         if (BF_Singleton<BF_Table>.Instance.GetTblMission(curTblID).nextID != 0)
         {
+            BF_Singleton<BF_DataManager>.Instance.playerData._missionInfo[_missionID].missionID = BF_Singleton<BF_Table>.Instance.GetTblMission(curTblID).nextID;
             ReFresh();
         }
         else

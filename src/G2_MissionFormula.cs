@@ -102,7 +102,6 @@ public class G2_MissionFormula : MonoBehaviour
         // to the target.
         if (_current >= _max)
         {
-            BF_DataManager.Instance.playerData._missionInfo[_missionID].missionID = BF_Table.Instance.GetTblMissionFormula(_curTblID).nextID;
 
             if (BF_Table.Instance.GetTblMissionFormula(_curTblID).nextID != 0)
             {

@@ -123,9 +123,9 @@ public class G2_Planet : MonoBehaviour
     }
     void GetOrinHp()
     {
-        // HP scales with the player's manual damage, a random 0.8 to 1.2 factor, and effect slot
-        // 10, so a tougher player meets a tougher monster.
-        _orinHp = BF_Table.Instance.GetTblPlanet(BF_DataManager.Instance.playerData._planetID).Monster[BF_DataManager.Instance.playerData._monsterID].HP * BF_DataManager.Instance.playerData._manualDamage * UnityEngine.Random.RandomRange(0.8f, 1.2f) * (1 +(BF_DataManager.Instance.playerData._EffectInfo[10].value));
+        // HP scales with the player's manual damage and a random 0.8 to 1.2 factor, so a tougher
+        // player meets a tougher monster; effect slot 10 lowers it.
+        _orinHp = BF_Table.Instance.GetTblPlanet(BF_DataManager.Instance.playerData._planetID).Monster[BF_DataManager.Instance.playerData._monsterID].HP * BF_DataManager.Instance.playerData._manualDamage * UnityEngine.Random.RandomRange(0.8f, 1.2f) * (1 -(BF_DataManager.Instance.playerData._EffectInfo[10].value));
         _curHP = _orinHp;
     }
 

@@ -27,7 +27,7 @@ public class ItemManager : MonoBehaviour
 		    case EVVONEX.ItemType.GoldCoupon:
 				double _goldrandom = Random.RandomRange(BF_Table.Instance.GetTblItem(itemID).value1, BF_Table.Instance.GetTblItem(itemID).value2);
 				// The roll is scaled by 1 + a bonus and truncated: a roll of 100 with a bonus of
-				// 0.2 gives 120. Slot 5 is the gold bonus, and slot 6 scales both jewels and
+				// 0.2 gives 120. Slot 5 is the gold bonus, slot 6 scales jewels and slot 7
 				// coins.
 				int _GCvalue = (int)(_goldrandom * (1f + BF_DataManager.Instance.playerData._EffectInfo[5].value));
 				BF_DataManager.Instance.playerData.gold += _GCvalue;
@@ -43,7 +43,7 @@ public class ItemManager : MonoBehaviour
 				break;
             case EVVONEX.ItemType.CoinCoupon:
 				int coinrandom = Random.RandomRange(BF_Table.Instance.GetTblItem (itemID).value1, BF_Table.Instance.GetTblItem (itemID).value2);
-				int _CCvalue = (int)(coinrandom * (1f + BF_DataManager.Instance.playerData._EffectInfo[6].value));
+				int _CCvalue = (int)(coinrandom * (1f + BF_DataManager.Instance.playerData._EffectInfo[7].value));
                 BF_DataManager.Instance.playerData._coin += _CCvalue;
                 EventManager.ChangeCoin(BF_DataManager.Instance.playerData._coin);
                 Notify(itemID, _CCvalue);

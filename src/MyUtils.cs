@@ -5,12 +5,12 @@ using System.Text;
 public class MyUtils : MonoBehaviour
 {
     /// <summary>
-    /// Groups digits by three and adds a letter suffix: 12345 becomes "12.345A". Values up to 1000
+    /// Groups digits by three and adds a letter suffix: 12345 becomes "12.345A". Values below 1000
     /// are shown as whole numbers.
     /// </summary>
     public static string DoubleToString(double value)
     {
-        if(value <= 1000)
+        if(value < 1000)
         {
             return ((int)value).ToString();
         }

@@ -22,7 +22,8 @@ public class RuleTests
     [Fact]
     public void NumberText_SuffixBoundariesAndRoundTrip()
     {
-        Assert.Equal("1000", MyUtils.DoubleToString(1000));
+        Assert.Equal("999", MyUtils.DoubleToString(999));
+        Assert.Equal("1.000A", MyUtils.DoubleToString(1000));
         Assert.Equal("1.001A", MyUtils.DoubleToString(1001));
         Assert.Equal("150.000F", MyUtils.DoubleToString(1.5e20));
         Assert.Equal("1.000AB", MyUtils.DoubleToString(1e81));
@@ -86,6 +87,10 @@ public class RuleTests
 
         Game.Run("call App ItemUse 14");
         Assert.InRange(Game.Data.gold, 6, 12);
+        Game.Data._EffectInfo[7].value = 9;
+        Game.Run("call App ItemUse 13");
+        Assert.InRange(Game.Data._coin, 10, 50);
+        Game.Run("wait 2");
         Game.Run("call App ItemUse 31");
         Assert.Equal(1, Game.Data._CollectionInfo[0].currentValue);
 
@@ -101,6 +106,7 @@ public class RuleTests
         Game.Run("call App ItemUse 41");
         Game.Run("wait 3");
         Assert.Equal(3, Game.Data._clickAmountForSupportShip);
+        Assert.Equal(1, Game.Get<G2_ExplorationNotify>("ExplorationNotify")._numCollect);
 
         double gold = Game.Data.gold;
         ItemManager.UseGetGold(30);
@@ -135,7 +141,7 @@ public class RuleTests
         Game.Run("click Lab3.btnObject");
 
         Assert.Equal(4002, Game.Data._LabInfo[3].labID);
-        Assert.Equal(50, Game.Data._autoDamage);
+        Assert.Equal(75, Game.Data._autoDamage);
         Assert.Equal(10, Game.Data._SkillInfo[1].reqMoney);
         Assert.Equal("Equipment master", Game.Text("NotifyBox.text"));
         Assert.Equal("Dron_02", Game.Get<Image>("NotifyBox.icon").sprite.name);
@@ -186,7 +192,7 @@ public class RuleTests
     {
         Game.New();
         Game.Data._jewel = 10;
-        GiveGold(100);
+        GiveGold(40);
         Game.Run("call Popup Show LabPanel");
         Game.Run("click Lab4.LockbtnObj");
         Assert.Equal(0, Game.Data._jewel);
@@ -204,7 +210,7 @@ public class RuleTests
         Game.Run("wait 1");
         Assert.Equal(5002, Game.Data._LabInfo[4].labID);
         Assert.Equal(10, Game.Data._SkillInfo[2].reqMoney);
-        Assert.Equal(60, Game.Data.gold);
+        Assert.Equal(0, Game.Data.gold);
         Assert.False(Game.Active("LabPreView"));
     }
 
@@ -225,7 +231,8 @@ public class RuleTests
 
         // 1001 repeats by 2 up to 6, then 1002 by 4 up to 10, the last row.
         Assert.Equal(new[] { 4, 6, 10, 10 }, targets);
-        Assert.Equal(0, slot.missionID);
+        Assert.Equal(1002, slot.missionID);
+        Assert.DoesNotContain("error", Game.Run("call Popup Show MissionPanel"));
     }
 
     [Fact]
@@ -238,6 +245,14 @@ public class RuleTests
         Assert.Equal(1002, Game.Data._missionInfo[0].missionID);
         Assert.Equal("2/4", Game.Text("MissionCard.ProgreeText"));
         Assert.InRange(Game.Data.gold, 50, 100);
+
+        Game.Data._missionInfo[0].currentValue = 4;
+        Game.Run("call Popup Show LabPanel");
+        Game.Run("call Popup Show MissionPanel");
+        Game.Run("click MissionCard.btn");
+        Game.Run("call Popup Show LabPanel");
+        Assert.DoesNotContain("error", Game.Run("call Popup Show MissionPanel"));
+        Assert.Equal(1002, Game.Data._missionInfo[0].missionID);
     }
 
     [Fact]
@@ -329,9 +344,17 @@ public class RuleTests
         Game.Run("click Cheat.btn");
         Assert.Equal(new[] { 2, 9 }, new[] { Game.Data._planetID, Game.Data._monsterID });
 
+        Game.Data._EffectInfo[(int)Effect.DecMonsterHPRate].value = 0.5f;
         Game.Run("type Cheat.monsterNum -3");
         Game.Run("click Cheat.btn");
         Assert.Equal(1, Game.Data._monsterID);
+        Assert.InRange(Game.Hp, 20, 30);
+
+        Game.Run("type Cheat.redJewelAmount 10");
+        Game.Run("click Cheat.btnGetRedJewel");
+        Game.Run("type Cheat.redJewelAmount 1");
+        Game.Run("click Cheat.btnGetRedJewel");
+        Assert.True(Game.Get<Dradetix_SkillBtnMoney>("Skill01")._skilIBtn.interactable);
 
         Game.Run("type Cheat.goldAmount many");
         Assert.Contains("FormatException", Game.Run("click Cheat.btnGetGold"));
@@ -371,7 +394,7 @@ public class RuleTests
         GameObject quit = Engine.Objects.First(go => go.name == "QuitWnd");
         quit.SetActive(true);
         Game.Run("key escape");
-        Assert.True(quit.activeSelf);
+        Assert.False(quit.activeSelf);
     }
 
     [Fact]
@@ -379,7 +402,7 @@ public class RuleTests
     {
         Game.New();
         Game.Data._manualCriticalProb = 0;
-        Game.Data._EffectInfo[(int)Effect.DecMonsterHPRate].value = 9;
+        Game.Data._EffectInfo[(int)Effect.DecMonsterHPRate].value = -9;
         Game.Run("type Cheat.planetNum 1");
         Game.Run("type Cheat.monsterNum 0");
         Game.Run("click Cheat.btn");
