@@ -143,7 +143,7 @@ public static class Commands
         foreach (GameObject go in Engine.Objects)
         {
             Text text = go.GetComponent<Text>();
-            if (text != null && go.activeInHierarchy && (under == null || Below(go.transform, under.transform)))
+            if (text != null && text.enabled && go.activeInHierarchy && (under == null || Below(go.transform, under.transform)))
                 sb.AppendLine(go.name + ": " + text.text.Replace("\n", " | "));
         }
         return sb.ToString().TrimEnd();

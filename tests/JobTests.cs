@@ -117,6 +117,7 @@ public class JobTests
         Game.Run("wait 1.5");
         Assert.True(Game.Get<Button>("Skill05.btn").interactable);
         Assert.False(Game.Get<Text>("Skill05.text").enabled);
+        Assert.DoesNotContain("Skill05.text", Game.Run("show Skill05"));
     }
 
     [Fact]

@@ -58,17 +58,24 @@ public class RuleTests
     public void RandomBox_DrawsByWeightAndPackageGrantsEveryItem()
     {
         Game.New();
-        Dictionary<int, int> drawn = new Dictionary<int, int> { { 11, 0 }, { 12, 0 }, { 13, 0 } };
+        int[] collections = new[] { 31 }.Concat(Enumerable.Range(3101, 13)).ToArray();
+        Dictionary<int, int> drawn = new Dictionary<int, int>();
         for (int i = 0; i < 300; i++)
-            drawn[ItemManager.GetRandomBoxITemID(21, 1)]++;
-        Assert.All(drawn.Values, n => Assert.True(n > 0));
-        Assert.True(drawn[11] > drawn[12] && drawn[12] > drawn[13]);
+        {
+            int id = ItemManager.GetRandomBoxITemID(21, 1);
+            drawn[id] = drawn.GetValueOrDefault(id) + 1;
+        }
+        Assert.All(drawn.Keys, id => Assert.Contains(id, new[] { 11, 12, 13 }.Concat(collections)));
+        Assert.True(drawn[11] > drawn[12] && drawn[12] > drawn[13] && drawn[13] > 0);
+        Assert.Contains(drawn.Keys, id => collections.Contains(id));
 
         List<int> used = new List<int>();
         EventManager.OnUsedItemID += used.Add;
-        ItemManager.ItemUse(21);
+        Game.Data._missionInfo[2].currentValue = Game.Data._missionInfo[2].targetValue;
+        Game.Run("call Popup Show MissionPanel");
+        Game.Run("click Mission2.btn");
         Assert.Equal(3, used.Count);
-        Assert.All(used.Skip(1), id => Assert.Contains(id, new[] { 11, 12, 13 }));
+        Assert.Equal(21, used[0]);
 
         used.Clear();
         ItemManager.ItemUse(22);
@@ -92,7 +99,9 @@ public class RuleTests
         Assert.InRange(Game.Data._coin, 10, 50);
         Game.Run("wait 2");
         Game.Run("call App ItemUse 31");
+        Game.Run("call App ItemUse 3105");
         Assert.Equal(1, Game.Data._CollectionInfo[0].currentValue);
+        Assert.Equal(1, Game.Data._CollectionInfo[5].currentValue);
 
         Assert.False(Game.Active("BuffManager.buff1"));
         Game.Run("call App ItemUse 51");
@@ -106,7 +115,7 @@ public class RuleTests
         Game.Run("call App ItemUse 41");
         Game.Run("wait 3");
         Assert.Equal(3, Game.Data._clickAmountForSupportShip);
-        Assert.Equal(1, Game.Get<G2_ExplorationNotify>("ExplorationNotify")._numCollect);
+        Assert.Equal(2, Game.Get<G2_ExplorationNotify>("ExplorationNotify")._numCollect);
 
         double gold = Game.Data.gold;
         ItemManager.UseGetGold(30);
