@@ -76,6 +76,7 @@ public class RuleTests
         Game.Run("click Mission2.btn");
         Assert.Equal(3, used.Count);
         Assert.Equal(21, used[0]);
+        Assert.All(used.Skip(1), id => Assert.Contains(id, new[] { 11, 12, 13 }.Concat(collections)));
 
         used.Clear();
         ItemManager.ItemUse(22);
