@@ -6,7 +6,8 @@ public class Dradetix_Prefeb : MonoBehaviour {
     public List<GameObject> prefebPool = new List<GameObject>();
 
     /// <summary>
-    /// Static, so it is shared by every instance. A duplicate name throws on Add.
+    /// Static, so it is shared by every instance. A name added again, as when the scene loads
+    /// again, replaces the old entry.
     /// </summary>
     static Dictionary<string, GameObject> prefebs = new Dictionary<string, GameObject>();
 
@@ -16,7 +17,7 @@ public class Dradetix_Prefeb : MonoBehaviour {
 
         for (int a = 0; a < count; a++)
         {
-            prefebs.Add(prefebPool[a].name, prefebPool[a]);
+            prefebs[prefebPool[a].name] = prefebPool[a];
         }
     }
 

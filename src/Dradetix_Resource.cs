@@ -6,7 +6,8 @@ public class Dradetix_Resource : MonoBehaviour {
     public List<Sprite> spritePool = new List<Sprite>();
 
     /// <summary>
-    /// Static, so it is shared by every instance. A duplicate sprite name throws on Add.
+    /// Static, so it is shared by every instance. A name added again, as when the scene loads
+    /// again, replaces the old entry.
     /// </summary>
     static Dictionary<string, Sprite> sprites = new Dictionary<string, Sprite>();
 
@@ -16,7 +17,7 @@ public class Dradetix_Resource : MonoBehaviour {
 
         for (int a = 0; a < count; a++)
         {
-            sprites.Add(spritePool[a].name, spritePool[a]);
+            sprites[spritePool[a].name] = spritePool[a];
         }
     }
 

@@ -43,6 +43,8 @@ public class G2_Charactor : MonoBehaviour {
 
     public bool _isOnDron;
 
+    private System.Action<Vector3> _onTouchDown;
+
     void Awake() {
         AddTouchListener();
     }
@@ -56,7 +58,7 @@ public class G2_Charactor : MonoBehaviour {
     }
 
     private void AddTouchListener() {
-        InputTouch.onTouchDown += (pos) => {
+        _onTouchDown = (pos) => {
 
             // Screen size times 1 accepts any touch inside the screen bounds.
             if (pos.x < Screen.width * 1f && pos.y < Screen.height * 1f)
@@ -70,6 +72,11 @@ public class G2_Charactor : MonoBehaviour {
                 Click();
             }
         };
+        InputTouch.onTouchDown += _onTouchDown;
+    }
+
+    void OnDestroy() {
+        InputTouch.onTouchDown -= _onTouchDown;
     }
 
     void OnEnable() {

@@ -22,6 +22,10 @@ public class G2_LabNotify : MonoBehaviour {
 
 		EventManager.OnCheckEverySecound += Check;
 	}
+	void OnDisable()
+	{
+		EventManager.OnCheckEverySecound -= Check;
+	}
 	
 	void Check()
 	{

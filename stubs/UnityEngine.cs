@@ -470,9 +470,19 @@ namespace UnityEngine
             PlayerPrefs.Save();
         }
 
-        /// <summary>Destroys every object, as a new start of the program would find them gone.</summary>
+        /// <summary>Destroys every object, as a scene unload or a new start of the program would: OnDisable, then OnDestroy.</summary>
         public static void Reset()
         {
+            foreach (GameObject go in _objects.ToArray())
+            {
+                if (go.transform.parent == null && go.activeInHierarchy)
+                    Deactivate(go);
+            }
+            foreach (Component c in Components())
+            {
+                if (c is MonoBehaviour && ((MonoBehaviour)c)._awoken)
+                    Send(c, "OnDestroy", null);
+            }
             foreach (GameObject go in _objects)
             {
                 go._destroyed = true;

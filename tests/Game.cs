@@ -52,6 +52,13 @@ static class Game
         Start();
     }
 
+    /// <summary>The scene loaded a second time in the same program: the scripts' static state stays.</summary>
+    public static void Reload()
+    {
+        Engine.Reset();
+        Commands.Start();
+    }
+
     public static PlayerData Data
     {
         get { return BF_DataManager.Instance.playerData; }

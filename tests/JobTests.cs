@@ -36,6 +36,12 @@ public class JobTests
         Assert.Equal(11, PlayGamesPlatform.Instance.bestScores["LEADERBOARD_ID_PLACEHOLDER"]);
         Assert.Equal(1f, Game.Get<G2_Planet>("Planet").Hpbar.fillAmount);
         Assert.InRange(Game.Hp, 24, 36);
+
+        // The scene loaded again: the old scene's touch handler went with it.
+        Game.Reload();
+        hp = Game.Hp;
+        Game.Run("tap");
+        Assert.Equal(hp - 11, Game.Hp, 6);
     }
 
     [Fact]
@@ -158,6 +164,16 @@ public class JobTests
         Game.Data._coin = 5;
         Game.Run("wait 1");
         Assert.True(Game.Active("LabNotify.enchantSubNotify"));
+
+        // Hidden, the badge counts nothing; shown again, it counts on.
+        GameObject badge = GameObject.Find("LabNotify");
+        badge.SetActive(false);
+        Game.Data._coin = 0;
+        Game.Run("wait 1.1");
+        Assert.True(badge.GetComponent<G2_LabNotify>()._enchant);
+        badge.SetActive(true);
+        Game.Run("wait 1.1");
+        Assert.False(badge.GetComponent<G2_LabNotify>()._enchant);
     }
 
     [Fact]
