@@ -25,6 +25,12 @@ public class Dradetix_Goto : MonoBehaviour {
         driftRotation = transform.rotation;
     }
 
+    // Each use, the first one and each return from the pool, drifts from where it is shown.
+    void OnEnable()
+    {
+        StartDrift();
+    }
+
     /// <summary>
     /// Takes the current pose as the lerp start and freezes the rigidbody so physics doesn't fight
     /// the movement.

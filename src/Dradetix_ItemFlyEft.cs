@@ -23,6 +23,8 @@ public class Dradetix_ItemFlyEft : MonoBehaviour {
 
     void Flyitem(int itemID)
     {
+        if (!_isUse)
+            return;
         GameObject itemObj = null;
 
         ItemType iType = (ItemType)BF_Singleton<BF_Table>.Instance.GetTblItem(itemID).itemType;

@@ -244,6 +244,13 @@ public class JobTests
         Assert.InRange(Game.Data._jewel, 10, 20);
         Assert.False(Game.Active("ItemJewelUp"));
         Assert.False(Game.Active("Fly_Eft_Gold(Clone)"));
+        Assert.Single(Engine.Objects, go => go.name == "Fly_Eft_Gold(Clone)");
+
+        // Loot and its effect back from the pool drift again.
+        ObjectPool.Instance.PopFromPool("ItemLoot").SetActive(true);
+        Game.Run("tapat 400 1200");
+        Game.Run("wait 1");
+        Assert.True(Game.Active("Fly_Eft_Gold(Clone)"));
     }
 
     [Fact]
