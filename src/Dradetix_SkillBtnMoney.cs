@@ -44,6 +44,11 @@ public class Dradetix_SkillBtnMoney : MonoBehaviour {
 	{
 		EventManager._onChangeJewel += Refresh;
 		EventManager.OnSkillChange += RefreshTxT;
+		// A countdown cut off while hidden goes on from where it stopped.
+		if(timer > 0)
+		{
+			StartCoroutine(Duration());
+		}
 	}
 	void OnDisable()
 	{
@@ -90,13 +95,13 @@ public class Dradetix_SkillBtnMoney : MonoBehaviour {
 		// Ticks every 0.25 s. For example, _duration 10 gives 40 ticks, each removing 0.025 of the
 		// fill.
 		int nTime = (int)(_duration / gap);
-		int n = 0;
+		int n = (int)(timer / gap);
 		
 		float amount = gap / _duration;
 		_skilIBtn.interactable = false;
 		_skillOnImage.SetActive(true);
 		_MoneyIcon.SetActive(false);
-		_durationIcon.fillAmount = 1;
+		_durationIcon.fillAmount = 1 - n * amount;
 		
 		while(nTime > n )
 		{

@@ -116,6 +116,16 @@ public class JobTests
         Assert.Equal("5", Game.Text("Skill01.text"));
         Assert.True(Game.Get<Dradetix_SkillBtnMoney>("Skill01")._skilIBtn.interactable);
 
+        // Hidden during its countdown, the button finishes it once shown again.
+        Game.Run("call Skill01 UseSkill 2 5");
+        GameObject skill = GameObject.Find("Skill01");
+        skill.SetActive(false);
+        skill.SetActive(true);
+        Assert.Equal("00:01", Game.Text("Skill01.text"));
+        Game.Run("wait 2.5");
+        Assert.Equal("5", Game.Text("Skill01.text"));
+        Assert.True(Game.Active("Skill01.MoneyIcon"));
+
         Game.Run("call Skill05 UseSkill 1 2");
         Assert.False(Game.Get<Button>("Skill05.btn").interactable);
         Game.Run("wait 2");
