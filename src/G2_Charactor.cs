@@ -302,12 +302,11 @@ public class G2_Charactor : MonoBehaviour {
                                    * (1f + BF_DataManager.Instance.playerData._EffectInfo[3].value));
             }
             if( where == 9) {
-                // Mode 9 multiplies the two truncated partial damages, so the result can grow very
-                // large and wrap around int range.
+                // Mode 9 adds the two truncated partial damages.
                 tempDamage = (int)(BF_DataManager.Instance.playerData._manualDamage
                                    * BF_DataManager.Instance.playerData._ActiveManualTapScaler
                                    * amount)
-                           * (int)(BF_DataManager.Instance.playerData._autoDamage
+                           + (int)(BF_DataManager.Instance.playerData._autoDamage
                                    * BF_DataManager.Instance.playerData._autoTapScaler
                                    * amount * (1f + BF_DataManager.Instance.playerData._EffectInfo[0].value)
                                    * (1f + BF_DataManager.Instance.playerData._EffectInfo[3].value));

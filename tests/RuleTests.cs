@@ -432,6 +432,10 @@ public class RuleTests
         Game.Run("wait 1");
         Assert.Equal(hp - 53, Game.Hp, 6);
         Assert.Equal(2, Game.Data._missionInfo[6].currentValue);
+        // Both: 10 manual and 50 auto damage.
+        Game.Run("call World AttackAtOnece 1 9 1");
+        Game.Run("wait 1");
+        Assert.Equal(hp - 113, Game.Hp, 6);
     }
 
     [Fact]
