@@ -55,7 +55,7 @@ public class G2_LabPreView : MonoBehaviour {
         _icon.sprite = Dradetix_Resource.GetSprite(table.GetTblResource(table.GetTblLab(_curTblID).resource).resource);
 
         // Lab 1 and lab 5 put the player's manual damage values in front of the description
-        // instead of table values, and they do not handle a missing next level.
+        // instead of table values; lab 1 does not handle a missing next level.
         if( _labID == 1)
         {
             _currentText.text = BF_Singleton<BF_DataManager>.Instance.playerData._manualDamage.ToString() + table.GetTblStringCommon(table.GetTblLab(_curTblID).stringID_Desc).language[_lang].str;
@@ -71,10 +71,17 @@ public class G2_LabPreView : MonoBehaviour {
             string tempStr = string.Format("{0:0}", temp);
             _currentText.text = BF_Singleton<BF_DataManager>.Instance.playerData._manualDamage.ToString() + table.GetTblStringCommon(table.GetTblLab(_curTblID).stringID_Desc).language[_lang].str + "\n" +  table.GetTblStringCommon(2897).language[_lang].str + tempStr + " / Sec ";
 
-            tbl_lab nextTbl = table.GetTblLab(_nextTblID);
-            temp = (float)nextTbl.itemValue2 / (float)nextTbl.itemValue3;
-            tempStr = string.Format("{0:0}", temp);
-            _nextString.text = BF_Singleton<BF_DataManager>.Instance.playerData._manualDamageNext.ToString() + table.GetTblStringCommon(table.GetTblLab(_curTblID).stringID_Desc).language[_lang].str + "\n" + table.GetTblStringCommon(2897).language[_lang].str + tempStr + " / Sec ";
+            if (_nextTblID == 0)
+            {
+                _nextString.text = "--";
+            }
+            else
+            {
+                tbl_lab nextTbl = table.GetTblLab(_nextTblID);
+                temp = (float)nextTbl.itemValue2 / (float)nextTbl.itemValue3;
+                tempStr = string.Format("{0:0}", temp);
+                _nextString.text = BF_Singleton<BF_DataManager>.Instance.playerData._manualDamageNext.ToString() + table.GetTblStringCommon(table.GetTblLab(_curTblID).stringID_Desc).language[_lang].str + "\n" + table.GetTblStringCommon(2897).language[_lang].str + tempStr + " / Sec ";
+            }
         }
         else if ( _labID == 6)
         {

@@ -163,6 +163,11 @@ public class RuleTests
         Assert.Equal("MAX", Game.Text("Lab2.btnText"));
         Assert.False(Game.Get<Button>("Lab2.btnObject").interactable);
         Assert.False(Game.Active("Lab2.btnIcon"));
+        Game.Run("click Lab5.btnObject");
+        Game.Run("click Lab5.btnObject");
+        Game.Run("click Lab5.Icon");
+        Assert.Equal("--", Game.Text("LabPreView.nextString"));
+        Game.Run("call Popup HideSub");
 
         Game.Run("call World ActiveDron 4 1");
         GiveGold(1);
