@@ -97,8 +97,8 @@ public class ItemManager : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// Builds cumulative ranges from the weights. For example, weights 30 and 70 give [0,30] and
-	/// [31,100], with a total of 100. Each draw calls ItemUse for every range the roll falls in.
+	/// Builds cumulative ranges from the weights. For example, weights 30 and 70 give [0,30) and
+	/// [30,100), with a total of 100. Each draw calls ItemUse for every range the roll falls in.
 	/// </summary>
 	private static void OpenRandomBox(int itemID, int dropnum)
 	{
@@ -115,7 +115,7 @@ public class ItemManager : MonoBehaviour
 			} 
             else 
             {
-				probtable[i].probMin = probtable[i - 1].probMax + 1;
+				probtable[i].probMin = probtable[i - 1].probMax;
 				probtable[i].probMax = probtable[i - 1].probMax + randomTable[i].prob;
 			}
 			
@@ -127,7 +127,7 @@ public class ItemManager : MonoBehaviour
 			int randomValue = Random.Range(0, maxLength);
 			for(int k=0; k < tableMaxnum; k++)
 			{					
-				if(randomValue >= probtable[k].probMin && randomValue <= probtable[k].probMax)
+				if(randomValue >= probtable[k].probMin && randomValue < probtable[k].probMax)
 				{
 					// Recursive, so a drawn item can itself be a box or a package.
 					ItemUse(probtable[k].itemID);
@@ -192,7 +192,7 @@ public class ItemManager : MonoBehaviour
 			} 
 			else 
 			{
-				probtable[i].probMin = probtable[i - 1].probMax + 1;
+				probtable[i].probMin = probtable[i - 1].probMax;
 				probtable[i].probMax = probtable[i - 1].probMax + randomTable[i].prob;
 			}
 			
@@ -205,7 +205,7 @@ public class ItemManager : MonoBehaviour
 			
 			for(int k=0; k < tableMaxnum; k++)
 			{					
-				if(randomValue >= probtable[k].probMin && randomValue <= probtable[k].probMax)
+				if(randomValue >= probtable[k].probMin && randomValue < probtable[k].probMax)
 				{
 					tempGainItemId = probtable[k].itemID;
 					

@@ -68,6 +68,8 @@ public class RuleTests
         Assert.All(drawn.Keys, id => Assert.Contains(id, new[] { 11, 12, 13 }.Concat(collections)));
         Assert.True(drawn[11] > drawn[12] && drawn[12] > drawn[13] && drawn[13] > 0);
         Assert.Contains(drawn.Keys, id => collections.Contains(id));
+        // Each entry of box 2 (weights 1, 1, 1) has its one chance.
+        Assert.Equal(new[] { 11, 12, 13 }, Enumerable.Range(0, 30).Select(i => ItemManager.GetRandomBoxITemID(22, 1)).Distinct().OrderBy(id => id));
 
         List<int> used = new List<int>();
         EventManager.OnUsedItemID += used.Add;
@@ -77,6 +79,12 @@ public class RuleTests
         Assert.Equal(3, used.Count);
         Assert.Equal(21, used[0]);
         Assert.All(used.Skip(1), id => Assert.Contains(id, new[] { 11, 12, 13 }.Concat(collections)));
+
+        // Opened, box 1 gives its last entry its full weight, 5 of 170.
+        used.Clear();
+        for (int i = 0; i < 20000; i++)
+            ItemManager.ItemUse(21);
+        Assert.InRange(used.Count(id => id == 3113) / (used.Count - 20000.0) * 170 / 5, 0.9, 1.1);
 
         used.Clear();
         ItemManager.ItemUse(22);
