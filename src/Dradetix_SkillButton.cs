@@ -37,13 +37,13 @@ public class Dradetix_SkillButton : MonoBehaviour {
 		if (isDuration)
 		{
 			_durationIcon.fillAmount -= Time.deltaTime / _duration;
-			// timer counts down from 0, so _duration + timer is the time left. The +1 on seconds
-			// rounds up: 2.4 s left shows 00:03.
+			// timer counts down from 0, so _duration + timer is the time left. The +1 before the
+			// split rounds up: 2.4 s left shows 00:03, 59.5 s shows 01:00.
 			timer -= Time.deltaTime;
-			minutes = (int)((_duration + timer)/60);
-			seconds = (int)((_duration + timer)%60);
+			minutes = (int)((_duration + timer + 1)/60);
+			seconds = (int)((_duration + timer + 1)%60);
 			
-			_text.text = string.Format("{0:00}:{1:00}", minutes, seconds + 1);
+			_text.text = string.Format("{0:00}:{1:00}", minutes, seconds);
 			if (_durationIcon.fillAmount <= 0f)
 			{
 				timer = 0;
@@ -58,9 +58,9 @@ public class Dradetix_SkillButton : MonoBehaviour {
 		{
 			_coolTimeIcon.fillAmount -= Time.deltaTime / _coolTime;
 			timer -= Time.deltaTime;
-			minutes = (int)((_coolTime + timer)/60);
-			seconds = (int)((_coolTime + timer)%60);
-			_text.text = string.Format("{0:00}:{1:00}", minutes, seconds + 1);
+			minutes = (int)((_coolTime + timer + 1)/60);
+			seconds = (int)((_coolTime + timer + 1)%60);
+			_text.text = string.Format("{0:00}:{1:00}", minutes, seconds);
 			
 			if (_coolTimeIcon.fillAmount <= 0f)
 			{
