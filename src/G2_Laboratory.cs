@@ -40,6 +40,7 @@ public class G2_Laboratory : MonoBehaviour
     int _lang;
     public bool _isOnDron;
     public int _skillListNo;
+    bool _isAdWaiting;
 
     void Awake()
     {
@@ -92,6 +93,7 @@ public class G2_Laboratory : MonoBehaviour
         EventManager.OnDronEnd -= DeActiveDronStatus;
         EventManager._onChangeJewel -= RefreshUnLockBtn;
         EventManager._onChangeMoney -= RefreshBtn;
+        _isAdWaiting = false;
     }
 
     void ActiveDronStatus()
@@ -478,8 +480,10 @@ public class G2_Laboratory : MonoBehaviour
     IEnumerator ShowAdWhenReady()
     {
         // 광고가 준비될 때까지 대기합니다.
+        _isAdWaiting = true;
         while (Advertisement.IsReady() == false)
             yield return null;
+        _isAdWaiting = false;
 
         // 광고 호출 준비.
         ShowOptions options = new ShowOptions { resultCallback = HandleShowResult1 };
@@ -535,6 +539,7 @@ public class G2_Laboratory : MonoBehaviour
                 if (BF_Singleton<BF_DataManager>.Instance.playerData._LabInfo[_LabID].level < _maxLevel)
                 {
                     BF_Singleton<BF_DataManager>.Instance.playerData._LabInfo[_LabID].level += 1;
+                    ReFresh();
                 }
                 else
                 {
@@ -547,7 +552,7 @@ public class G2_Laboratory : MonoBehaviour
                     ReFresh();
                 }
             }
-            else
+            else if (!_isAdWaiting)
             {
                 StartCoroutine(ShowAdWhenReady());
             }
