@@ -80,6 +80,7 @@ public class GPGS : Singleton<GPGS> {
                     Social.ShowAchievementsUI();
                 }
             });
+            return;
         }
 
         Social.ShowAchievementsUI();
@@ -110,6 +111,7 @@ public class GPGS : Singleton<GPGS> {
                     Social.ShowLeaderboardUI();
                 }
             });
+            return;
         }
         
         PlayGamesPlatform.Instance.ShowLeaderboardUI();
