@@ -28,6 +28,7 @@ public class G2_ExplorationNotify : MonoBehaviour {
 	void OnDisable()
 	{
 		EventManager.OnCheckEverySecound -= Check;
+		EventManager.OnPlaydataLoaded -= SpendTimeCheck;
 	}
 	void SpendTimeCheck()
 	{
