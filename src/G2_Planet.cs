@@ -119,7 +119,7 @@ public class G2_Planet : MonoBehaviour
     }
     void GetCurMonsterID()
     {
-        curTblID = BF_DataManager.Instance.playerData._monsterID;
+        curMontID = BF_DataManager.Instance.playerData._monsterID;
     }
     void GetOrinHp()
     {
