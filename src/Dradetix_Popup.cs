@@ -7,7 +7,7 @@ public class Dradetix_Popup : MonoBehaviour
     /// Set in Awake, so the last popup to wake becomes the instance.
     /// </summary>
     public static Dradetix_Popup     instance;
-    private static bool         isAtive;
+    private static bool         isActive;
 
     public bool isSub;
     public GameObject _subWnd;
@@ -16,7 +16,7 @@ public class Dradetix_Popup : MonoBehaviour
 
     void Awake()
     {
-        isAtive = false;
+        isActive = false;
         instance = this;
     }
 
@@ -31,7 +31,7 @@ public class Dradetix_Popup : MonoBehaviour
 
             showWnd = wnd;
             showWnd.SetActive(true);
-            isAtive = true;
+            isActive = true;
         }
     }
 
@@ -52,7 +52,7 @@ public class Dradetix_Popup : MonoBehaviour
     {
         showWnd.SetActive(false);
         showWnd = null;
-        isAtive = false;
+        isActive = false;
     }
 
     /// <summary>
@@ -62,7 +62,7 @@ public class Dradetix_Popup : MonoBehaviour
     {
         wnd.SetActive(false);
         wnd = null;
-        isAtive = false;
+        isActive = false;
     }
 
     public void HideSub()
@@ -89,7 +89,7 @@ public class Dradetix_Popup : MonoBehaviour
     {
         get
         {
-            if (isAtive)
+            if (isActive)
                 return true;
 
             return false;

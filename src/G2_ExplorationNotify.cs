@@ -145,10 +145,10 @@ public class G2_ExplorationNotify : MonoBehaviour {
 		}
 
 
-		NotifiyEnable ();
+		NotifyEnable ();
 	}
 
-	void NotifiyEnable()
+	void NotifyEnable()
 	{
 		if(_numExploration > 0 || _numCollect > 0)
 		{

@@ -15,7 +15,7 @@ public class G2_LabNotify : MonoBehaviour {
 	int _reqCoin = 0;
 
 	double _reqGold = 0;
-	double _curretnGold = 0;
+	double _currentGold = 0;
 
 	void OnEnable ()
 	{
@@ -36,16 +36,16 @@ public class G2_LabNotify : MonoBehaviour {
 		// Slot 1 needs only gold; slots 2 to 6 also need the matching skill unlocked, with skill
 		// index i - 2.
 		_reqGold  = BF_DataManager.Instance.playerData._LabInfo [1].reqGold;
-		_curretnGold = BF_DataManager.Instance.playerData.gold;
-		if (_curretnGold >= _reqGold) {
+		_currentGold = BF_DataManager.Instance.playerData.gold;
+		if (_currentGold >= _reqGold) {
 						_num++;
 				}
 
 		for (int i = 2; i < 7; i++) {
 						_curTblID = BF_DataManager.Instance.playerData._LabInfo [i].labID;
 						_reqGold = BF_DataManager.Instance.playerData._LabInfo [i].reqGold;
-						_curretnGold = BF_DataManager.Instance.playerData.gold;
-						if (_curretnGold >= _reqGold && BF_DataManager.Instance.playerData._SkillInfo [i - 2].isUnlock) {
+						_currentGold = BF_DataManager.Instance.playerData.gold;
+						if (_currentGold >= _reqGold && BF_DataManager.Instance.playerData._SkillInfo [i - 2].isUnlock) {
 								_num++;
 						}
 				}
@@ -62,10 +62,10 @@ public class G2_LabNotify : MonoBehaviour {
 		{
 			_enchant = false;
 		}
-		NotifiyEnable ();
+		NotifyEnable ();
 	}
 	
-	void NotifiyEnable()
+	void NotifyEnable()
 	{
 		// Shown when any upgrade is affordable or the coin count meets the enchant requirement.
 		if(_num > 0 || _enchant)

@@ -42,10 +42,10 @@ public class G2_MisiionNotify : MonoBehaviour
             }
         }
 
-        NotifiyEnable(_num);
+        NotifyEnable(_num);
     }
 
-    void NotifiyEnable(int n)
+    void NotifyEnable(int n)
     {
         if (n > 0) Notify.SetActive(true);
         else if (n == 0) Notify.SetActive(false);

@@ -2,13 +2,13 @@ using UnityEngine;
 
 public class Timer
 {
-    float _elapedTime;
-    float _limiTime;
+    float _elapsedTime;
+    float _limitTime;
     
     public Timer(float limitTime) 
     {    
-        _elapedTime = 0.0f;
-        _limiTime = limitTime;
+        _elapsedTime = 0.0f;
+        _limitTime = limitTime;
     }
 
     //여러 타입으로 타이머 기능 사용
@@ -16,16 +16,16 @@ public class Timer
     {
         // Elapsed time is capped at the limit: with a limit of 2, three 1-second updates leave 2,
         // not 3.
-        _elapedTime = Mathf.Min(_elapedTime + deltaTime, _limiTime);
+        _elapsedTime = Mathf.Min(_elapsedTime + deltaTime, _limitTime);
     }
 
     public bool IsTimeOut
     {
-        get { return _elapedTime >= _limiTime; }
+        get { return _elapsedTime >= _limitTime; }
     }
 
     public void Reset()
     {
-        _elapedTime = 0.0f;
+        _elapsedTime = 0.0f;
     }
 }
