@@ -50,10 +50,10 @@ public class G2_Planet : MonoBehaviour
 
     int curTblID;
     int curMontID;
-    double _orinHp;
+    double _maxHp;
     double _curHP;
     string resourceName;
-    GameObject _monsterPool;
+    GameObject _monster;
     string _poolMonsterName;
     float _planetScale;
      
@@ -72,7 +72,7 @@ public class G2_Planet : MonoBehaviour
     void Start()
     {
         GetCurID();
-        GetOrinHp();
+        GetMaxHp();
         GetCurMonsterID();
         ChangeBG();
         ChangePlanetScale();
@@ -81,10 +81,10 @@ public class G2_Planet : MonoBehaviour
         _anim = bossTextObj.GetComponent<Animator>();
 
         _poolMonsterName = BF_Table.Instance.GetTblResource(BF_Table.Instance.GetTblPlanet(BF_DataManager.Instance.playerData._planetID).Monster[BF_DataManager.Instance.playerData._monsterID].ResourceID).resource;
-        _monsterPool = ObjectPool.Instance.PopFromPool(_poolMonsterName, _monsterRoot);
-        _monsterPool.SetActive(true);
+        _monster = ObjectPool.Instance.PopFromPool(_poolMonsterName, _monsterRoot);
+        _monster.SetActive(true);
 
-        Hpbar.fillAmount = (float)(_curHP / _orinHp);
+        Hpbar.fillAmount = (float)(_curHP / _maxHp);
         HpText.text = _curHP.ToString();
         BossWaveCheck();
     }
@@ -106,7 +106,7 @@ public class G2_Planet : MonoBehaviour
     void Refresh()
     {
         HpText.text = _curHP.ToString();
-        Hpbar.fillAmount = (float)(_curHP / _orinHp);
+        Hpbar.fillAmount = (float)(_curHP / _maxHp);
     }
 
     void RefreshTime()
@@ -121,12 +121,12 @@ public class G2_Planet : MonoBehaviour
     {
         curMontID = BF_DataManager.Instance.playerData._monsterID;
     }
-    void GetOrinHp()
+    void GetMaxHp()
     {
         // HP scales with the player's manual damage and a random 0.8 to 1.2 factor, so a tougher
         // player meets a tougher monster; effect slot 10 lowers it.
-        _orinHp = BF_Table.Instance.GetTblPlanet(BF_DataManager.Instance.playerData._planetID).Monster[BF_DataManager.Instance.playerData._monsterID].HP * BF_DataManager.Instance.playerData._manualDamage * UnityEngine.Random.RandomRange(0.8f, 1.2f) * (1 -(BF_DataManager.Instance.playerData._EffectInfo[10].value));
-        _curHP = _orinHp;
+        _maxHp = BF_Table.Instance.GetTblPlanet(BF_DataManager.Instance.playerData._planetID).Monster[BF_DataManager.Instance.playerData._monsterID].HP * BF_DataManager.Instance.playerData._manualDamage * UnityEngine.Random.RandomRange(0.8f, 1.2f) * (1 -(BF_DataManager.Instance.playerData._EffectInfo[10].value));
+        _curHP = _maxHp;
     }
 
     /// <summary>
@@ -134,7 +134,7 @@ public class G2_Planet : MonoBehaviour
     /// </summary>
     public void OnDemage(int damage, bool isCritical, BulletType type)
     {
-        _curHP -= (damage);
+        _curHP -= damage;
         Refresh();
         EventManager.SetMonsterDemage(damage, isCritical, type);
 
@@ -142,7 +142,7 @@ public class G2_Planet : MonoBehaviour
         {
             // Gold monster pays a share of its bonus per hit in proportion to damage over max HP,
             // truncated; hits below one unit give nothing.
-            int getGold = (int)(_goldBossBonus * ((float)damage / _orinHp));
+            int getGold = (int)(_goldBossBonus * ((float)damage / _maxHp));
             BF_DataManager.Instance.playerData.gold += getGold;
             EventManager.ChangeMoney(BF_DataManager.Instance.playerData.gold);
         }
@@ -151,7 +151,7 @@ public class G2_Planet : MonoBehaviour
         {
             TimeBar.fillAmount = 0f;
             // The collider is turned off at zero HP so later taps can't re-trigger the kill path.
-            _monsterPool.GetComponent<BoxCollider>().enabled = false;
+            _monster.GetComponent<BoxCollider>().enabled = false;
             _escape.gameObject.SetActive(false);
 
             if (BF_DataManager.Instance.playerData._isBoss)
@@ -180,11 +180,8 @@ public class G2_Planet : MonoBehaviour
     /// Gold grows linearly with stage index x equal to p times 10 plus m; m equal to 10, the boss,
     /// pays 5x. For example, with _a 10 and _b 5, p 1 and m 3 give 18.
     /// </summary>
-    int GoldFromMonster(int pNum, int mNum)
+    int GoldFromMonster(int p, int m)
     {
-        int p = pNum;
-        int m = mNum;
-        
         int x = p * 10 + m;
         int y;
 
@@ -226,19 +223,19 @@ public class G2_Planet : MonoBehaviour
     void SetLevel()
     {
         Hpbar.fillAmount = 1f;
-        this.GetOrinHp();
-        BF_DataManager.Instance.playerData._MonsterHP = _orinHp;
-        HpText.text = _orinHp.ToString();
+        this.GetMaxHp();
+        BF_DataManager.Instance.playerData._MonsterHP = _maxHp;
+        HpText.text = _maxHp.ToString();
         gameObject.GetComponent<SpriteRenderer>().sprite = Dradetix_Resource.GetSprite(BF_Table.Instance.GetTblResource(BF_Table.Instance.GetTblPlanet(BF_DataManager.Instance.playerData._planetID).icon).resource);
         ChangePlanetScale();
        
 
         _poolMonsterName = BF_Table.Instance.GetTblResource(BF_Table.Instance.GetTblPlanet(BF_DataManager.Instance.playerData._planetID).Monster[BF_DataManager.Instance.playerData._monsterID].ResourceID).resource;
         
-        _monsterPool = ObjectPool.Instance.PopFromPool(_poolMonsterName, _monsterRoot);
-        _monsterPool.GetComponent<BoxCollider>().enabled = true;
+        _monster = ObjectPool.Instance.PopFromPool(_poolMonsterName, _monsterRoot);
+        _monster.GetComponent<BoxCollider>().enabled = true;
 
-        _monsterPool.SetActive(true);
+        _monster.SetActive(true);
 
         EventManager.SetMonsterOn();
 
@@ -253,16 +250,16 @@ public class G2_Planet : MonoBehaviour
         if (monsterID >= 0 || monsterID <= 8)
         {
             Hpbar.fillAmount = 1f;
-            this.GetOrinHp();
-            BF_DataManager.Instance.playerData._MonsterHP = _orinHp;
-            HpText.text = _orinHp.ToString();
+            this.GetMaxHp();
+            BF_DataManager.Instance.playerData._MonsterHP = _maxHp;
+            HpText.text = _maxHp.ToString();
 
             _poolMonsterName = BF_Table.Instance.GetTblResource(BF_Table.Instance.GetTblPlanet(BF_DataManager.Instance.playerData._planetID).Monster[monsterID].ResourceID).resource;
 
-            _monsterPool = ObjectPool.Instance.PopFromPool(_poolMonsterName, _monsterRoot);
-            _monsterPool.GetComponent<BoxCollider>().enabled = true;
+            _monster = ObjectPool.Instance.PopFromPool(_poolMonsterName, _monsterRoot);
+            _monster.GetComponent<BoxCollider>().enabled = true;
 
-            _monsterPool.SetActive(true);
+            _monster.SetActive(true);
         }
         
     }
@@ -331,7 +328,7 @@ public class G2_Planet : MonoBehaviour
     }
     public void Retry()
     {
-        ObjectPool.Instance.PushToPool(_poolMonsterName, _monsterPool);
+        ObjectPool.Instance.PushToPool(_poolMonsterName, _monster);
         BF_DataManager.Instance.playerData._isBoss = false;
         SetRetryButton();
         _result = ResultMode.NormalMonsterClear;
@@ -360,7 +357,7 @@ public class G2_Planet : MonoBehaviour
     /// Boss kill cut scene: about 4s of shakes and effects, a fade, then the next planet if nextID
     /// is not 0, and mission slot 2 progress is credited.
     /// </summary>
-    IEnumerator BossDeth()
+    IEnumerator BossDeath()
     {
         _isBossCutScene = true;
         float time = 4f;
@@ -382,7 +379,7 @@ public class G2_Planet : MonoBehaviour
             yield return new WaitForSeconds(0.25f);
         }
 
-        ObjectPool.Instance.PushToPool(_poolMonsterName, _monsterPool);
+        ObjectPool.Instance.PushToPool(_poolMonsterName, _monster);
         _paticleFollow.SetTrigger("MoveAway");
 
         _leftTime = 1f;
@@ -431,23 +428,23 @@ public class G2_Planet : MonoBehaviour
 
         int goldMonsterID = 9;
 
-        ObjectPool.Instance.PushToPool(_poolMonsterName, _monsterPool);
+        ObjectPool.Instance.PushToPool(_poolMonsterName, _monster);
         BF_DataManager.Instance.playerData._MonsterHP = BF_Table.Instance.GetTblPlanet(BF_DataManager.Instance.playerData._planetID).Monster[goldMonsterID].HP;
 
         Hpbar.fillAmount = 1f;
-        this.GetOrinHp();
-        BF_DataManager.Instance.playerData._MonsterHP = _orinHp;
+        this.GetMaxHp();
+        BF_DataManager.Instance.playerData._MonsterHP = _maxHp;
         // GoldFromMonster(p, 10) already pays 5x, so the gold bonus comes to 25x the plain formula
         // value.
         _goldBossBonus = this.GoldFromMonster(BF_DataManager.Instance.playerData._planetID - 1, goldMonsterID + 1) * 5;
-        HpText.text = _orinHp.ToString();
+        HpText.text = _maxHp.ToString();
 
         _poolMonsterName = BF_Table.Instance.GetTblResource(108).resource;
 
-        _monsterPool = ObjectPool.Instance.PopFromPool(_poolMonsterName, _monsterRoot);
-        _monsterPool.GetComponent<BoxCollider>().enabled = true;
+        _monster = ObjectPool.Instance.PopFromPool(_poolMonsterName, _monsterRoot);
+        _monster.GetComponent<BoxCollider>().enabled = true;
 
-        _monsterPool.SetActive(true);
+        _monster.SetActive(true);
 
         _anim.SetTrigger("Feaver");
 
@@ -471,7 +468,7 @@ public class G2_Planet : MonoBehaviour
                 _leftTime -= 0.25f;
                 yield return new WaitForSeconds(0.25f);
             }
-            ObjectPool.Instance.PushToPool(_poolMonsterName, _monsterPool);
+            ObjectPool.Instance.PushToPool(_poolMonsterName, _monster);
             // After a lost boss fight the player is held at ID 8 and fights a random normal
             // monster from 0 to 7.
             BF_DataManager.Instance.playerData._monsterID = 8;
@@ -485,7 +482,7 @@ public class G2_Planet : MonoBehaviour
     }
     IEnumerator RandomMonster()
     {
-        ObjectPool.Instance.PushToPool(_poolMonsterName, _monsterPool);
+        ObjectPool.Instance.PushToPool(_poolMonsterName, _monster);
         BF_DataManager.Instance.playerData._monsterID = 8;
         int randmonsterID = UnityEngine.Random.Range(0, 8);
 
@@ -497,7 +494,7 @@ public class G2_Planet : MonoBehaviour
     }
     IEnumerator NextMonster()
     {
-        ObjectPool.Instance.PushToPool(_poolMonsterName, _monsterPool);
+        ObjectPool.Instance.PushToPool(_poolMonsterName, _monster);
         if (BF_DataManager.Instance.playerData._monsterID < 9)
         {
             BF_DataManager.Instance.playerData._monsterID += 1;
@@ -511,7 +508,7 @@ public class G2_Planet : MonoBehaviour
     }
     IEnumerator CurrentMonster()
     {
-        ObjectPool.Instance.PushToPool(_poolMonsterName, _monsterPool);
+        ObjectPool.Instance.PushToPool(_poolMonsterName, _monster);
 
         BF_DataManager.Instance.playerData._MonsterHP = BF_Table.Instance.GetTblPlanet(BF_DataManager.Instance.playerData._planetID).Monster[BF_DataManager.Instance.playerData._monsterID].HP;
 
@@ -529,7 +526,7 @@ public class G2_Planet : MonoBehaviour
             {
                 StopCoroutine(_bossTimer);
             }
-            StartCoroutine(BossDeth());
+            StartCoroutine(BossDeath());
             
         }
         else if (BF_DataManager.Instance.playerData._monsterID == 9 && _leftTime <= 0 && !_isGoldboss)
@@ -602,7 +599,7 @@ public class G2_Planet : MonoBehaviour
         switch (_result)
         {
             case ResultMode.BossClear:
-                StartCoroutine(BossDeth());
+                StartCoroutine(BossDeath());
                 
                 break;
             case ResultMode.BossFail:
