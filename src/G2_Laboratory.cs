@@ -234,7 +234,7 @@ public class G2_Laboratory : MonoBehaviour
         _curMoney = BF_Singleton<BF_DataManager>.Instance.playerData.gold;
         _reqMoney = BF_Singleton<BF_DataManager>.Instance.playerData._LabInfo[_LabID].reqGold;
 
-        _Icon.sprite = Dradetix_Resource.GetSprite((BF_Singleton<BF_Table>.Instance.GetTblResource(BF_Singleton<BF_Table>.Instance.GetTblLab(_curTblID).resource).resource));
+        _Icon.sprite = Dradetix_Resource.GetSprite(BF_Singleton<BF_Table>.Instance.GetTblResource(BF_Singleton<BF_Table>.Instance.GetTblLab(_curTblID).resource).resource);
 
         BtnActiveCheck();
 
@@ -286,7 +286,7 @@ public class G2_Laboratory : MonoBehaviour
         }
         else
         {
-            _btnIcon.GetComponent<Image>().gameObject.SetActive(false);
+            _btnIcon.gameObject.SetActive(false);
             _btnText.text = BF_Singleton<BF_Table>.Instance.GetTblStringCommon(3059).language[_lang].str;
             _btn.interactable = false;
         }
@@ -309,25 +309,25 @@ public class G2_Laboratory : MonoBehaviour
         return result;
     }
 
-    int CalcManulDamage(int level)
+    int CalcManualDamage(int level)
     {
         int result = 0;
-        int num1 = 0;
-        int num2 = 0;
+        int baseDamage = 0;
+        int damagePerLevel = 0;
         float charScaler = BF_Singleton<BF_DataManager>.Instance.playerData._manualTapScaler;
-        num1 = BF_Singleton<BF_Table>.Instance.GetTblLab(_curTblID).itemValue1;
-        num2 = BF_Singleton<BF_Table>.Instance.GetTblLab(_curTblID).itemValue2;
+        baseDamage = BF_Singleton<BF_Table>.Instance.GetTblLab(_curTblID).itemValue1;
+        damagePerLevel = BF_Singleton<BF_Table>.Instance.GetTblLab(_curTblID).itemValue2;
 
         // level/25 is integer division, so the multiplier doubles every 25 levels: 1 for 1-24, 2
         // for 25-49, 4 for 50-74.
-        double num3 = System.Math.Truncate((double)(level / 25));
-        double num4 = Mathf.Pow(2f, (float)num3);
+        int doublings = level / 25;
+        double multiplier = Mathf.Pow(2f, doublings);
 
         // Both table values must be positive, otherwise the result is 0. For example, 10 +
         // 2*(30-1) = 68, times 2, times a scaler of 1 gives 136.
-        if (num1 > 0 && num2 > 0)
+        if (baseDamage > 0 && damagePerLevel > 0)
         {
-            result = (int)((num1 + num2 * ((level - 1))) * num4 * charScaler);
+            result = (int)((baseDamage + damagePerLevel * (level - 1)) * multiplier * charScaler);
 
         }
         return result;
@@ -336,16 +336,16 @@ public class G2_Laboratory : MonoBehaviour
     int CalcAutoDamage(int level)
     {
         int result = 0;
-        int num1 = 0;
-        int num2 = 0;
+        int baseDamage = 0;
+        int damagePerLevel = 0;
         // Scales by the manual tap scaler, the same as manual damage.
         float charScaler = BF_Singleton<BF_DataManager>.Instance.playerData._manualTapScaler;
-        num1 = BF_Singleton<BF_Table>.Instance.GetTblLab(_curTblID).itemValue1;
-        num2 = BF_Singleton<BF_Table>.Instance.GetTblLab(_curTblID).itemValue2;
+        baseDamage = BF_Singleton<BF_Table>.Instance.GetTblLab(_curTblID).itemValue1;
+        damagePerLevel = BF_Singleton<BF_Table>.Instance.GetTblLab(_curTblID).itemValue2;
 
-        if (num1 > 0 && num2 > 0)
+        if (baseDamage > 0 && damagePerLevel > 0)
         {
-            result = (int)((num1 + num2 * level) * charScaler);
+            result = (int)((baseDamage + damagePerLevel * level) * charScaler);
 
         }
         return result;
@@ -433,7 +433,7 @@ public class G2_Laboratory : MonoBehaviour
         }
     }
 
-    void HandleShowResult1(ShowResult result)
+    void HandleShowResult(ShowResult result)
     {
         switch (result)
         {
@@ -486,7 +486,7 @@ public class G2_Laboratory : MonoBehaviour
         _isAdWaiting = false;
 
         // 광고 호출 준비.
-        ShowOptions options = new ShowOptions { resultCallback = HandleShowResult1 };
+        ShowOptions options = new ShowOptions { resultCallback = HandleShowResult };
 
         // 광고를 호출합니다.
         Advertisement.Show("rewardedVideo", options);
@@ -518,8 +518,8 @@ public class G2_Laboratory : MonoBehaviour
                 // The next price and both current and next damage are recalculated from the new
                 // level, so the UI can show the upcoming value.
                 BF_Singleton<BF_DataManager>.Instance.playerData._LabInfo[_LabID].reqGold = CalcReqGold(BF_Singleton<BF_DataManager>.Instance.playerData._LabInfo[_LabID].level);
-                BF_Singleton<BF_DataManager>.Instance.playerData._manualDamage = CalcManulDamage(BF_Singleton<BF_DataManager>.Instance.playerData._LabInfo[_LabID].level);
-                BF_Singleton<BF_DataManager>.Instance.playerData._manualDamageNext = CalcManulDamage(BF_Singleton<BF_DataManager>.Instance.playerData._LabInfo[_LabID].level + 1);
+                BF_Singleton<BF_DataManager>.Instance.playerData._manualDamage = CalcManualDamage(BF_Singleton<BF_DataManager>.Instance.playerData._LabInfo[_LabID].level);
+                BF_Singleton<BF_DataManager>.Instance.playerData._manualDamageNext = CalcManualDamage(BF_Singleton<BF_DataManager>.Instance.playerData._LabInfo[_LabID].level + 1);
 
                 EventManager.LabRefesh();
                 ReFresh();
@@ -584,18 +584,18 @@ public class G2_Laboratory : MonoBehaviour
                     BF_Singleton<BF_DataManager>.Instance.playerData._autoDamage = BF_Singleton<BF_Table>.Instance.GetTblLab(BF_Singleton<BF_Table>.Instance.GetTblLab(_curTblID).nextID).itemValue1;
                     BF_Singleton<BF_DataManager>.Instance.playerData._SkillInfo[1].reqMoney = BF_Singleton<BF_Table>.Instance.GetTblLab(BF_Singleton<BF_Table>.Instance.GetTblLab(_curTblID).nextID).itemValue2;
 
-                    int _btheard1 = BF_Singleton<BF_Table>.Instance.GetTblLab(_curTblID).itemValue3;
-                    int _btheard2 = BF_Singleton<BF_Table>.Instance.GetTblLab(BF_Singleton<BF_Table>.Instance.GetTblLab(_curTblID).nextID).itemValue3;
+                    int curDronResource = BF_Singleton<BF_Table>.Instance.GetTblLab(_curTblID).itemValue3;
+                    int nextDronResource = BF_Singleton<BF_Table>.Instance.GetTblLab(BF_Singleton<BF_Table>.Instance.GetTblLab(_curTblID).nextID).itemValue3;
 
 
                     // A change in itemValue3 between tiers means a new drone resource. This fires
                     // the drone change and a notification using that resource ID.
-                    if (_btheard1 != _btheard2)
+                    if (curDronResource != nextDronResource)
                     {
 
                         EventManager.SetDronChange();
                         //장비마스터
-                        Dradetix_NotifyBoxManager.instance.AddTextBox(BF_Singleton<BF_Table>.Instance.GetTblResource(_btheard2).resource, BF_Singleton<BF_Table>.Instance.GetTblStringCommon(2899).language[BF_Singleton_MonoBehaviour<BF_App>.Instance.LoadLanguage()].str, 2, false);
+                        Dradetix_NotifyBoxManager.instance.AddTextBox(BF_Singleton<BF_Table>.Instance.GetTblResource(nextDronResource).resource, BF_Singleton<BF_Table>.Instance.GetTblStringCommon(2899).language[BF_Singleton_MonoBehaviour<BF_App>.Instance.LoadLanguage()].str, 2, false);
                     }
 
                     EventManager.SetSkillChange();
@@ -614,7 +614,7 @@ public class G2_Laboratory : MonoBehaviour
             }
             else
             {
-                _LockbtnText.text = "Max".ToString();
+                _LockbtnText.text = "Max";
                 _btn.interactable = false;
             }
         }
