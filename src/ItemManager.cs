@@ -49,7 +49,7 @@ public class ItemManager : MonoBehaviour
                 Notify(itemID, _CCvalue);
                 break;
 			case EVVONEX.ItemType.GoldCouponFromMonster:
-                int _goldFMvalue = GetGoldFromMonsterAmoubt(itemID);
+                int _goldFMvalue = GetGoldFromMonsterAmount(itemID);
                 BF_DataManager.Instance.playerData.gold += _goldFMvalue;
                 EventManager.ChangeMoney(BF_DataManager.Instance.playerData.gold);
                 Notify(itemID, _goldFMvalue);
@@ -69,11 +69,11 @@ public class ItemManager : MonoBehaviour
 				Notify(itemID, 1);
 				break;
 			case EVVONEX.ItemType.AutoClick:
-				float _am = BF_Table.Instance.GetTblItem(itemID).value1;
-				float _pr = BF_Table.Instance.GetTblItem(itemID).value2;
+				float duration = BF_Table.Instance.GetTblItem(itemID).value1;
+				float attackSpeed = BF_Table.Instance.GetTblItem(itemID).value2;
 				// Looks up the "World" object on every use.
 				gm = GameObject.Find("World").GetComponent<G2_GameManager>();
-				gm.AutoClickItem(_am, _pr);
+				gm.AutoClickItem(duration, attackSpeed);
 				break;
 			case EVVONEX.ItemType.Buff_battleship_damage:
 				// Buff time adds up across uses, but the value is replaced by the latest item.
@@ -136,7 +136,7 @@ public class ItemManager : MonoBehaviour
 		}
 	}
 
-    public static int GetGoldFromMonsterAmoubt(int itemID)
+    public static int GetGoldFromMonsterAmount(int itemID)
     {
         int goldFM=0;
 
@@ -176,7 +176,7 @@ public class ItemManager : MonoBehaviour
 	//같은 종류안의 랜덤박스 - RandomBox_3001
 	//boss랜덤박스1000프로 dropnum만큼 호출 itemID와 호출횟수
 	//
-	public static int GetRandomBoxITemID(int itemID,int dropnum)
+	public static int GetRandomBoxItemID(int itemID,int dropnum)
 	{
 		int tableMaxnum = BF_Table.Instance.GetTblRandomBox (BF_Table.Instance.GetTblItem (itemID).value1).RandomItem.Length;
 		int maxLength = 0;
@@ -256,7 +256,7 @@ public class ItemManager : MonoBehaviour
 		if (BF_Table.Instance.GetTblItem(itemID).notify > 0)
 		{
 			// Language is reloaded on every notice.
-			_lang = (int)BF_App.Instance.LoadLanguage();
+			_lang = BF_App.Instance.LoadLanguage();
 			string sprName = BF_Table.Instance.GetTblResource(BF_Table.Instance.GetTblItem(itemID).resourceID).resource;
 			string text = BF_Table.Instance.GetTblStringCommon(BF_Table.Instance.GetTblItem(itemID).notify).language[_lang].str;
 			

@@ -62,14 +62,14 @@ public class RuleTests
         Dictionary<int, int> drawn = new Dictionary<int, int>();
         for (int i = 0; i < 300; i++)
         {
-            int id = ItemManager.GetRandomBoxITemID(21, 1);
+            int id = ItemManager.GetRandomBoxItemID(21, 1);
             drawn[id] = drawn.GetValueOrDefault(id) + 1;
         }
         Assert.All(drawn.Keys, id => Assert.Contains(id, new[] { 11, 12, 13 }.Concat(collections)));
         Assert.True(drawn[11] > drawn[12] && drawn[12] > drawn[13] && drawn[13] > 0);
         Assert.Contains(drawn.Keys, id => collections.Contains(id));
         // Each entry of box 2 (weights 1, 1, 1) has its one chance.
-        Assert.Equal(new[] { 11, 12, 13 }, Enumerable.Range(0, 30).Select(i => ItemManager.GetRandomBoxITemID(22, 1)).Distinct().OrderBy(id => id));
+        Assert.Equal(new[] { 11, 12, 13 }, Enumerable.Range(0, 30).Select(i => ItemManager.GetRandomBoxItemID(22, 1)).Distinct().OrderBy(id => id));
 
         List<int> used = new List<int>();
         EventManager.OnUsedItemID += used.Add;
