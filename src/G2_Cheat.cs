@@ -45,24 +45,24 @@ public class G2_Cheat : MonoBehaviour {
 
         {
             // int.Parse throws on empty or non-numeric text; the planet is clamped to 1 to 1000.
-            int maxNum = int.Parse(_planetNum.text);
-            if (maxNum > 1000)
-                maxNum = 1000;
-            else if (maxNum < 1)
-                maxNum = 1;
+            int planetNum = int.Parse(_planetNum.text);
+            if (planetNum > 1000)
+                planetNum = 1000;
+            else if (planetNum < 1)
+                planetNum = 1;
 
-            BF_DataManager.Instance.playerData._planetID = maxNum;
+            BF_DataManager.Instance.playerData._planetID = planetNum;
         }
 
         {
-            int maxNum = int.Parse(_monsterNum.text);
+            int monsterNum = int.Parse(_monsterNum.text);
             // Values above 9 become 8, while exactly 9 passes through unchanged.
-            if (maxNum > 9)
-                maxNum = 8;
-            else if (maxNum < 0)
-                maxNum = 0;
+            if (monsterNum > 9)
+                monsterNum = 8;
+            else if (monsterNum < 0)
+                monsterNum = 0;
 
-            BF_DataManager.Instance.playerData._monsterID = maxNum;
+            BF_DataManager.Instance.playerData._monsterID = monsterNum;
         }
 
         GameObject go = GameObject.Find("Planet");

@@ -33,7 +33,7 @@ public class G2_ItemUse : MonoBehaviour {
 	{
 		InputTouch.onTouchDown += Check;
 		// The auto-collect timer restarts each time the object comes back from the pool.
-		StartCoroutine(Dely(duration));
+		StartCoroutine(Delay(duration));
 	}
 	void OnDisable()
 	{
@@ -73,13 +73,13 @@ public class G2_ItemUse : MonoBehaviour {
 						}	// END OF if(coll.Raycast(ray, out hit, 100.0f))
 				}
 	}
-	public IEnumerator Dely(float duration)
+	public IEnumerator Delay(float duration)
 	{
 		// Collects one second before duration ends; a duration under 1 makes the wait negative,
 		// which collects on the next frame.
 		float temp = duration - 1.0f;
 		yield return new WaitForSeconds(temp);
-		AutoReceve();
+		AutoReceive();
 		removeMe();
 	}
 
@@ -90,7 +90,7 @@ public class G2_ItemUse : MonoBehaviour {
 				Singleton<ObjectPool>.Instance.PushToPool ( poolItemName, gameObject);
 	}
 
-	void AutoReceve()
+	void AutoReceive()
 	{
 		UseItem ();
 		Dradetix_SoundManager.instance.ClickSnd ();

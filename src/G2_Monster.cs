@@ -33,7 +33,7 @@ public class G2_Monster : MonoBehaviour {
     /// The hit effect is moved to a random point inside the configured rectangle, and the text
     /// spawns at the same spot.
     /// </summary>
-    void GetDemage(int damgae, bool isCritical, BulletType type)
+    void GetDemage(int damage, bool isCritical, BulletType type)
     {
         _x = UnityEngine.Random.Range(_randMinX, _randMaxX);
         _y = UnityEngine.Random.Range(_randMinY, _randMaxY);
@@ -45,7 +45,7 @@ public class G2_Monster : MonoBehaviour {
 
         // Heavier bullet types use stronger hit animations at faster animator speeds, 2, 3 and
         // then 4.
-        if ((int)type == 0)
+        if (type == BulletType.Normal)
         {
             _ani.speed = 2;
             _ani.SetTrigger("Hit");
@@ -75,7 +75,7 @@ public class G2_Monster : MonoBehaviour {
             ftTemp._color = new Color32(255, 255, 255, 255);
             temp.transform.localScale = new Vector3(1f, 1f, 1f);
         }
-        ftTemp._msg = damgae.ToString();
+        ftTemp._msg = damage.ToString();
         // Activated last so the text starts with this hit's message and colour already set.
         temp.SetActive(true);
 

@@ -75,7 +75,7 @@ public class MyUtils : MonoBehaviour
     /// </summary>
     public static double StringToDouble(string value)
     {
-        int firstatIndex = -1;
+        int firstLetterIndex = -1;
         value = value.ToUpper();
         int length = value.Length;
         for (int i = 0; i < length; i++)
@@ -83,7 +83,7 @@ public class MyUtils : MonoBehaviour
             char charValue = value[i];
             if (charValue >= 'A' && charValue <= 'Z')//지수표기가 아닌 알파벳 앞자리만 구한다.
             {
-                firstatIndex = i;
+                firstLetterIndex = i;
                 break;
             }
         }
@@ -91,18 +91,18 @@ public class MyUtils : MonoBehaviour
         double d = 0;
         // A letter at index 0 falls through to a plain parse. If a parse fails, the result stays
         // 0.
-        if (firstatIndex > 0)
+        if (firstLetterIndex > 0)
         {
-            double.TryParse(value.Substring(0, firstatIndex), out d);
+            double.TryParse(value.Substring(0, firstLetterIndex), out d);
 
             int exp;
-            if(firstatIndex + 1 < value.Length)
+            if(firstLetterIndex + 1 < value.Length)
             {
-                exp = (value[firstatIndex] - 64) * 26 - 1 + value[firstatIndex + 1] - 64;
+                exp = (value[firstLetterIndex] - 64) * 26 - 1 + value[firstLetterIndex + 1] - 64;
             }
             else
             {
-                exp = value[firstatIndex] - 64;
+                exp = value[firstLetterIndex] - 64;
             }
             d *= Math.Pow(10.0, 3 * exp);
         }
