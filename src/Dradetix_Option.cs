@@ -49,12 +49,10 @@ public class Dradetix_Option : MonoBehaviour
     void LanguageSet(int lang)
     {
         GameObject langObj = GameObject.Find("Language_Tbtn");
-        Transform[] obj = new Transform[langObj.transform.childCount];
 
         for (int i = 0; i < langObj.transform.childCount; i++)
         {
-            obj[i] = langObj.transform.GetChild(i);
-            Toggle t = obj[i].GetComponent<Toggle>();
+            Toggle t = langObj.transform.GetChild(i).GetComponent<Toggle>();
 
             if (t.name == lang.ToString())
                 t.isOn = true;

@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using System.Collections;
-using System.Diagnostics;
 
 /// <summary>
 /// Skill button paid with jewels. It shows the cost and then counts down the skill's duration.
@@ -88,9 +87,6 @@ public class Dradetix_SkillBtnMoney : MonoBehaviour {
 	
 	IEnumerator Duration()
 	{
-		Stopwatch sw = new Stopwatch();
-		sw.Start();
-
 		float gap = 0.25f;
 		// Ticks every 0.25 s. For example, _duration 10 gives 40 ticks, each removing 0.025 of the
 		// fill.
@@ -114,7 +110,6 @@ public class Dradetix_SkillBtnMoney : MonoBehaviour {
 			yield return new WaitForSeconds(gap);
 		}
 		
-		sw.Stop();
 		// Setting timer back to 0 lets UseSkill start the skill again.
 		timer = 0;
 		if(_isJewelEmpty)

@@ -29,7 +29,7 @@ public class G2_Bullet01 : MonoBehaviour {
         // flipping sign depending on whether the target lies above or below.
         float _targetx = _target.x - transform.position.x;
         float _targety = _target.y - transform.position.y;
-        float _angle = (float)Mathf.Atan2(_targety, _targetx) * Mathf.Rad2Deg;
+        float _angle = Mathf.Atan2(_targety, _targetx) * Mathf.Rad2Deg;
         if (_targety > 0.0f) {
             transform.rotation = Quaternion.Euler(0.0f, 0.0f, _angle - 90.0f); 
         }

@@ -344,9 +344,6 @@ public class G2_Charactor : MonoBehaviour {
 
         BF_DataManager.Instance.playerData._ActiveManualTapScaler = 1 + scaler;
 
-        int curtbl = BF_DataManager.Instance.playerData._LabInfo[5].labID;
-        int curScaler = BF_Table.Instance.GetTblLab(curtbl).itemValue1;
-
         // Jewels are charged at the end of each period, so the boost runs for one free period
         // before the first charge and stops once jewels fall below the cost.
         while (BF_DataManager.Instance.playerData._jewel >= BF_DataManager.Instance.playerData._SkillInfo[(int)statSkill.WeponActive1].reqMoney) {

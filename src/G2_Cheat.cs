@@ -21,19 +21,10 @@ public class G2_Cheat : MonoBehaviour {
 
 
     void Awake() {
-        _btn = _btn.gameObject.GetComponent<Button>();
         _btn.onClick.AddListener(ChangeLevel);
-
-        _btnGetGold = _btnGetGold.gameObject.GetComponent<Button>();
         _btnGetGold.onClick.AddListener(ChangeGold);
-
-        _btnGetRedJewel = _btnGetRedJewel.gameObject.GetComponent<Button>();
         _btnGetRedJewel.onClick.AddListener(ChangeRedJewel);
-
-        _btnGetGreenJewel = _btnGetGreenJewel.gameObject.GetComponent<Button>();
         _btnGetGreenJewel.onClick.AddListener(ChangeGreenJewel);
-
-        _btnEraseAll = _btnEraseAll.gameObject.GetComponent<Button>();
         _btnEraseAll.onClick.AddListener(EraseAll);
     }
 

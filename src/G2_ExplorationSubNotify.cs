@@ -22,7 +22,7 @@ public class G2_ExplorationSubNotify : MonoBehaviour {
 
 	void Check()
 	{
-		if (_tabNotify.GetComponent<G2_ExplorationNotify>()._numExploration > 0)
+		if (_tabNotify._numExploration > 0)
 		{
 			_exporationSubNotify.SetActive (true);
 		} 
@@ -30,7 +30,7 @@ public class G2_ExplorationSubNotify : MonoBehaviour {
 			_exporationSubNotify.SetActive (false);
 		}
 
-		if (_tabNotify.GetComponent<G2_ExplorationNotify> ()._numCollect > 0)
+		if (_tabNotify._numCollect > 0)
 		{
 			_collectionSubNotify.SetActive (true);
 		} 

@@ -10,12 +10,10 @@ public class G2_FacilitiesManager : MonoBehaviour {
 	// Use this for initialization
 	void Awake () {
 		GameObject explorationsContents = GameObject.Find("ExplorationContents");
-		Transform[] expTR = new Transform[explorationsContents.transform.childCount];
 		
 		for(int i = 0; i < explorationsContents.transform.childCount; i++)
 		{
-			expTR[i] = explorationsContents.transform.GetChild(i);
-			G2_Exploration expComponent = expTR[i].GetComponent<G2_Exploration>();
+			G2_Exploration expComponent = explorationsContents.transform.GetChild(i).GetComponent<G2_Exploration>();
 			
 			if(expComponent != null)
 			{

@@ -16,7 +16,6 @@ public class G2_GoldMonster : MonoBehaviour {
 
 	// Use this for initialization
 	void Awake () {
-		_callBtn = _callBtn.gameObject.GetComponent<Button> ();
 		_callBtn.onClick.AddListener (Show);
 	}
 

@@ -36,7 +36,6 @@ public class G2_LabPreView : MonoBehaviour {
     /// </summary>
     private void Awake()
     {
-        _btnLevelUp = _btnLevelUp.gameObject.GetComponent<Button>();
         _btnLevelUp.onClick.AddListener(LevelUp);
     }
     private void OnEnable()

@@ -26,7 +26,7 @@ public class G2_LabSubNofity : MonoBehaviour {
     /// </summary>
     void Check()
     {
-        if (_tabNotify.GetComponent<G2_LabNotify>()._num > 0)
+        if (_tabNotify._num > 0)
         {
             this._labSubNotify.SetActive(true);
         }
@@ -34,7 +34,7 @@ public class G2_LabSubNofity : MonoBehaviour {
         {
             _labSubNotify.SetActive(false);
         }
-        if (_tabNotify.GetComponent<G2_LabNotify>()._enchant)
+        if (_tabNotify._enchant)
         {
             _enchantSubNotify.SetActive(true);
         }

@@ -10,12 +10,10 @@ public class G2_LaboratoryManager : MonoBehaviour
         // Awake, before the cards' OnEnable reads the ID, so reordering the children changes which
         // slot each card represents.
         GameObject _content = GameObject.Find("LaboratoryContents");
-        Transform[] _childs = new Transform[_content.transform.childCount];
 
         for (int i = 0; i < _content.transform.childCount; i++)
         {
-            _childs[i] = _content.transform.GetChild(i);
-            G2_Laboratory lab = _childs[i].GetComponent<G2_Laboratory>();
+            G2_Laboratory lab = _content.transform.GetChild(i).GetComponent<G2_Laboratory>();
             if (lab != null)
             {
                 lab._LabID = i;

@@ -59,7 +59,7 @@ public class G2_Mission : MonoBehaviour
         current = BF_Singleton<BF_DataManager>.Instance.playerData._missionInfo[_missionID].currentValue;
         Target = BF_Singleton<BF_Table>.Instance.GetTblMission(curTblID).targetValue;
 
-        _Icon.sprite = Dradetix_Resource.GetSprite((BF_Singleton<BF_Table>.Instance.GetTblResource(BF_Singleton<BF_Table>.Instance.GetTblMission(curTblID).resource).resource));
+        _Icon.sprite = Dradetix_Resource.GetSprite(BF_Singleton<BF_Table>.Instance.GetTblResource(BF_Singleton<BF_Table>.Instance.GetTblMission(curTblID).resource).resource);
 		_Title.text = BF_Singleton<BF_Table>.Instance.GetTblStringCommon (BF_Singleton<BF_Table>.Instance.GetTblMission (curTblID).stringID_Name).language [_lang].str;
 		 
         // A Target of 0 makes the fill NaN or infinity.
@@ -72,7 +72,7 @@ public class G2_Mission : MonoBehaviour
         _sb.Append(Target.ToString());
         _ProgreeText.text = _sb.ToString();
         itemID = BF_Singleton<BF_Table>.Instance.GetTblMission(curTblID).rewardItem;
-        _btnIcon.sprite = Dradetix_Resource.GetSprite((BF_Singleton<BF_Table>.Instance.GetTblResource(BF_Singleton<BF_Table>.Instance.GetTblItem(itemID).resourceID).resource));
+        _btnIcon.sprite = Dradetix_Resource.GetSprite(BF_Singleton<BF_Table>.Instance.GetTblResource(BF_Singleton<BF_Table>.Instance.GetTblItem(itemID).resourceID).resource);
         _btnText.text = BF_Singleton<BF_Table>.Instance.GetTblItem(itemID).value1.ToString();
 
         if (current >= Target)

@@ -22,7 +22,7 @@ public class G2_MissionSubNotify : MonoBehaviour {
     }
     void Check()
     {
-        if (_tabNotify.GetComponent<G2_MisiionNotify>()._num > 0)
+        if (_tabNotify._num > 0)
         {
             _missionSubNotify.SetActive(true);
         }
