@@ -26,12 +26,12 @@ public class G2_Buff_manager : MonoBehaviour {
     /// </summary>
     void Refresh()
     {
-        if(BF_DataManager.Instance.playerData._buffInfo[0].time > 0)
+        if(BF_DataManager.Instance.playerData._buffInfo[(int)Buff.damage].time > 0)
         {
             _buff1.SetActive(true);
         }
 
-        if (BF_DataManager.Instance.playerData._buffInfo[1].time > 0)
+        if (BF_DataManager.Instance.playerData._buffInfo[(int)Buff.manual].time > 0)
         {
             _buff2.SetActive(true);
         }

@@ -126,14 +126,14 @@ public class G2_Charactor : MonoBehaviour {
         float dragenergyUpgradeValue = 1f + BF_Table.Instance.GetTblEnchant(BF_DataManager.Instance.playerData._btShipID).upGradEft2 / 100.0f;   
         // A critical hit adds effect 8 and the critical damage rate on top of the normal
         // multipliers; the float product is truncated to int.
-        if (prop <= BF_DataManager.Instance.playerData._EffectInfo[9].value + BF_DataManager.Instance.playerData._manualCriticalProb)
+        if (prop <= BF_DataManager.Instance.playerData._EffectInfo[(int)Effect.IncCreaticalProb].value + BF_DataManager.Instance.playerData._manualCriticalProb)
         {
             tempDamage = (int)(BF_DataManager.Instance.playerData._manualDamage 
                          * BF_DataManager.Instance.playerData._manualTapScaler
                          * BF_DataManager.Instance.playerData._ActiveManualTapScaler
-                         * (1f + BF_DataManager.Instance.playerData._EffectInfo[8].value)
-                         * (1f + BF_DataManager.Instance.playerData._EffectInfo[1].value)
-                         * (1f + BF_DataManager.Instance.playerData._EffectInfo[0].value)
+                         * (1f + BF_DataManager.Instance.playerData._EffectInfo[(int)Effect.IncCreticalDemageRate].value)
+                         * (1f + BF_DataManager.Instance.playerData._EffectInfo[(int)Effect.IncBattleShipDemageRate].value)
+                         * (1f + BF_DataManager.Instance.playerData._EffectInfo[(int)Effect.IncAllAttack].value)
                          * (1f + BF_DataManager.Instance.playerData._buffInfo[(int)Buff.damage].BuffValue)
                          * dragenergyUpgradeValue
                          * BF_DataManager.Instance.playerData._manualCriticalDemageRate);
@@ -145,8 +145,8 @@ public class G2_Charactor : MonoBehaviour {
             tempDamage = (int)(BF_DataManager.Instance.playerData._manualDamage
                          * BF_DataManager.Instance.playerData._manualTapScaler
                          * BF_DataManager.Instance.playerData._ActiveManualTapScaler
-                         * (1f + BF_DataManager.Instance.playerData._EffectInfo[1].value)
-                         * (1f + BF_DataManager.Instance.playerData._EffectInfo[0].value)
+                         * (1f + BF_DataManager.Instance.playerData._EffectInfo[(int)Effect.IncBattleShipDemageRate].value)
+                         * (1f + BF_DataManager.Instance.playerData._EffectInfo[(int)Effect.IncAllAttack].value)
                          * (1f + BF_DataManager.Instance.playerData._buffInfo[(int)Buff.damage].BuffValue)
                          * dragenergyUpgradeValue);
         }
@@ -196,7 +196,7 @@ public class G2_Charactor : MonoBehaviour {
         if (_isOnDron == false) {
 
             _isOnDron = true;
-            BF_DataManager.Instance.playerData._missionInfo[1].currentValue++;
+            BF_DataManager.Instance.playerData._missionInfo[(int)MissionType.UseDrone].currentValue++;
             Dradetix_NotifyManager.instance.AddTextLine("Icon_Mission02", BF_Table.Instance.GetTblStringCommon(2907).language[BF_App.Instance.LoadLanguage()].str, 5, false);
             Dradetix_Vibration.Vibrate(15);
 
@@ -216,9 +216,9 @@ public class G2_Charactor : MonoBehaviour {
                 bullet._damage = (int)(BF_DataManager.Instance.playerData._manualDamage
                                      * (BF_DataManager.Instance.playerData._autoDamage * 0.01)
                                      * BF_DataManager.Instance.playerData._ActiveManualTapScaler
-                                     * (1f + BF_DataManager.Instance.playerData._EffectInfo[0].value)
+                                     * (1f + BF_DataManager.Instance.playerData._EffectInfo[(int)Effect.IncAllAttack].value)
                                      * (1f + BF_DataManager.Instance.playerData._buffInfo[(int)Buff.manual].BuffValue)
-                                     * (1f + BF_DataManager.Instance.playerData._EffectInfo[2].value));
+                                     * (1f + BF_DataManager.Instance.playerData._EffectInfo[(int)Effect.IncDronDemageRate].value));
 
                 bullet._type = EVVONEX.BulletType.Normal;
                 bullet_Dron_Right.transform.position = _Dron_Pivot_R;
@@ -245,7 +245,7 @@ public class G2_Charactor : MonoBehaviour {
     {
         if (_isOnSkill01 == false) {
             _isOnSkill01 = true;
-            BF_DataManager.Instance.playerData._missionInfo[4].currentValue++;
+            BF_DataManager.Instance.playerData._missionInfo[(int)MissionType.UseDualSkill].currentValue++;
             Dradetix_NotifyManager.instance.AddTextLine("Icon_Mission05", BF_Table.Instance.GetTblStringCommon(2908).language[BF_App.Instance.LoadLanguage()].str, 5, false);
             Dradetix_Vibration.Vibrate(15);
             {
@@ -272,7 +272,7 @@ public class G2_Charactor : MonoBehaviour {
         if (_isOnSkill03 == false) {
             _isOnSkill03 = true;
             _sm.AttackAtOnceSnd();
-            BF_DataManager.Instance.playerData._missionInfo[6].currentValue++;
+            BF_DataManager.Instance.playerData._missionInfo[(int)MissionType.UsePlasmaSkill].currentValue++;
             Dradetix_NotifyManager.instance.AddTextLine("Icon_Mission07", BF_Table.Instance.GetTblStringCommon(2909).language[BF_App.Instance.LoadLanguage()].str, 5, false);
             Dradetix_Vibration.Vibrate(15);
             int n = 0;
@@ -289,27 +289,27 @@ public class G2_Charactor : MonoBehaviour {
                 yield return new WaitForSeconds(1);
             }
 
-            if( where == 7) {
+            if( where == (int)ItemSubType.ProductAtOnceMTapAmount) {
                 tempDamage = (int)(BF_DataManager.Instance.playerData._manualDamage
                                    * BF_DataManager.Instance.playerData._manualTapScaler
-                                   * amount * (1f + BF_DataManager.Instance.playerData._EffectInfo[0].value)
-                                   * (1f + BF_DataManager.Instance.playerData._EffectInfo[3].value));
+                                   * amount * (1f + BF_DataManager.Instance.playerData._EffectInfo[(int)Effect.IncAllAttack].value)
+                                   * (1f + BF_DataManager.Instance.playerData._EffectInfo[(int)Effect.IncSpecialDemageRate].value));
             }
-            if( where == 8) {
+            if( where == (int)ItemSubType.ProductAtOnceATapAmount) {
                 tempDamage = (int)(BF_DataManager.Instance.playerData._autoDamage
                                    * BF_DataManager.Instance.playerData._autoTapScaler
-                                   * amount * (1f + BF_DataManager.Instance.playerData._EffectInfo[0].value)
-                                   * (1f + BF_DataManager.Instance.playerData._EffectInfo[3].value));
+                                   * amount * (1f + BF_DataManager.Instance.playerData._EffectInfo[(int)Effect.IncAllAttack].value)
+                                   * (1f + BF_DataManager.Instance.playerData._EffectInfo[(int)Effect.IncSpecialDemageRate].value));
             }
-            if( where == 9) {
+            if( where == (int)ItemSubType.ProductAtOnceAllAmount) {
                 // Mode 9 adds the two truncated partial damages.
                 tempDamage = (int)(BF_DataManager.Instance.playerData._manualDamage
                                    * BF_DataManager.Instance.playerData._ActiveManualTapScaler
                                    * amount)
                            + (int)(BF_DataManager.Instance.playerData._autoDamage
                                    * BF_DataManager.Instance.playerData._autoTapScaler
-                                   * amount * (1f + BF_DataManager.Instance.playerData._EffectInfo[0].value)
-                                   * (1f + BF_DataManager.Instance.playerData._EffectInfo[3].value));
+                                   * amount * (1f + BF_DataManager.Instance.playerData._EffectInfo[(int)Effect.IncAllAttack].value)
+                                   * (1f + BF_DataManager.Instance.playerData._EffectInfo[(int)Effect.IncSpecialDemageRate].value));
             }
 
             GameObject bullet03_Right = Singleton<ObjectPool>.Instance.PopFromPool("Bullet_ScAtOnce");

@@ -32,10 +32,10 @@ public class G2_LabNotify : MonoBehaviour {
 		_num = 0;
 
 		//선원육성 갯수 파악.
-		_curTblID = BF_DataManager.Instance.playerData._LabInfo [1].labID;
+		_curTblID = BF_DataManager.Instance.playerData._LabInfo[(int)LabType.IncAttackDemage].labID;
 		// Slot 1 needs only gold; slots 2 to 6 also need the matching skill unlocked, with skill
 		// index i - 2.
-		_reqGold  = BF_DataManager.Instance.playerData._LabInfo [1].reqGold;
+		_reqGold  = BF_DataManager.Instance.playerData._LabInfo[(int)LabType.IncAttackDemage].reqGold;
 		_currentGold = BF_DataManager.Instance.playerData.gold;
 		if (_currentGold >= _reqGold) {
 						_num++;

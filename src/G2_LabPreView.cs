@@ -55,12 +55,12 @@ public class G2_LabPreView : MonoBehaviour {
 
         // Lab 1 and lab 5 put the player's manual damage values in front of the description
         // instead of table values; lab 1 does not handle a missing next level.
-        if( _labID == 1)
+        if( _labID == (int)LabType.IncAttackDemage)
         {
             _currentText.text = BF_Singleton<BF_DataManager>.Instance.playerData._manualDamage.ToString() + table.GetTblStringCommon(table.GetTblLab(_curTblID).stringID_Desc).language[_lang].str;
             _nextString.text = BF_Singleton<BF_DataManager>.Instance.playerData._manualDamageNext.ToString() + table.GetTblStringCommon(table.GetTblLab(_curTblID).stringID_Desc).language[_lang].str;
         }
-        else if ( _labID == 5 )
+        else if ( _labID == (int)LabType.IncAllDemage )
         {
             tbl_lab curTbl = table.GetTblLab(_curTblID);
             // Cast to float so the rate keeps its fraction before "{0:0}" rounds it. For example,
@@ -82,7 +82,7 @@ public class G2_LabPreView : MonoBehaviour {
                 _nextString.text = BF_Singleton<BF_DataManager>.Instance.playerData._manualDamageNext.ToString() + table.GetTblStringCommon(table.GetTblLab(_curTblID).stringID_Desc).language[_lang].str + "\n" + table.GetTblStringCommon(2897).language[_lang].str + tempStr + " / Sec ";
             }
         }
-        else if ( _labID == 6)
+        else if ( _labID == (int)LabType.IncAutoClick)
         {
             if (_nextTblID == 0)
             {
@@ -113,7 +113,7 @@ public class G2_LabPreView : MonoBehaviour {
             }
 
         }
-        else if (_labID == 0)
+        else if (_labID == (int)LabType.GetJewel)
         {
             _currentText.text = table.GetTblStringCommon(table.GetTblLab(_curTblID).stringID_Desc).language[_lang].str;
             if (_nextTblID == 0)

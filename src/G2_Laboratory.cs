@@ -174,7 +174,7 @@ public class G2_Laboratory : MonoBehaviour
 
     void BtnActiveCheck()
     {
-        if (this._LabID == 0)
+        if (this._LabID == (int)LabType.GetJewel)
         {
             // Slot 0 pays with an ad, not gold. With no network it is disabled. When ads are not
             // ready, the previous interactable state is left unchanged.
@@ -190,7 +190,7 @@ public class G2_Laboratory : MonoBehaviour
                 }
             }
         }
-        else if (this._LabID == 3)
+        else if (this._LabID == (int)LabType.IncDronAttackTime)
         {
             GameObject mScripts = GameObject.Find("World");
             // Slot 3 takes the drone flag from the World object's G2_Charactor, so the value set
@@ -238,7 +238,7 @@ public class G2_Laboratory : MonoBehaviour
 
         BtnActiveCheck();
 
-        if (this._LabID == 1)
+        if (this._LabID == (int)LabType.IncAttackDemage)
         {
             _Title.text = "Lv " + BF_Singleton<BF_DataManager>.Instance.playerData._LabInfo[_LabID].level.ToString()
                 + " " + BF_Singleton<BF_Table>.Instance.GetTblStringCommon(BF_Singleton<BF_Table>.Instance.GetTblLab(_curTblID).stringID_Name).language[_lang].str;
@@ -246,7 +246,7 @@ public class G2_Laboratory : MonoBehaviour
             _Desc.text = BF_Singleton<BF_DataManager>.Instance.playerData._manualDamage.ToString()
                         + " " + BF_Singleton<BF_Table>.Instance.GetTblStringCommon(BF_Singleton<BF_Table>.Instance.GetTblLab(_curTblID).stringID_Desc).language[_lang].str;
         }
-        else if (this._LabID == 5)
+        else if (this._LabID == (int)LabType.IncAllDemage)
         {
             _Title.text = BF_Singleton<BF_Table>.Instance.GetTblStringCommon(BF_Singleton<BF_Table>.Instance.GetTblLab(_curTblID).stringID_Name).language[_lang].str;
 
@@ -258,7 +258,7 @@ public class G2_Laboratory : MonoBehaviour
             _Desc.text = BF_Singleton<BF_Table>.Instance.GetTblStringCommon(BF_Singleton<BF_Table>.Instance.GetTblLab(_curTblID).stringID_Desc).language[_lang].str
                         + "\n" + BF_Singleton<BF_Table>.Instance.GetTblStringCommon(2897).language[_lang].str + value2 + " / Sec ";
         }
-        else if (this._LabID == 6)
+        else if (this._LabID == (int)LabType.IncAutoClick)
         {
             _Title.text = BF_Singleton<BF_Table>.Instance.GetTblStringCommon(BF_Singleton<BF_Table>.Instance.GetTblLab(_curTblID).stringID_Name).language[_lang].str;
 
@@ -412,7 +412,7 @@ public class G2_Laboratory : MonoBehaviour
     void PreView()
     {
         // The manual damage slot (1) has no preview popup.
-        if (_LabID != 1)
+        if (_LabID != (int)LabType.IncAttackDemage)
         {
             _LabPreViewPop.GetComponent<G2_LabPreView>()._labID = _LabID;
             _LabPreViewPop.GetComponent<G2_LabPreView>()._gameObject = this.gameObject;
@@ -423,7 +423,7 @@ public class G2_Laboratory : MonoBehaviour
 
     void PreViewInfo()
     {
-        if (_LabID != 1)
+        if (_LabID != (int)LabType.IncAttackDemage)
         {
             _LabPreViewPop.GetComponent<G2_LabPreView>()._labID = _LabID;
             _LabPreViewPop.GetComponent<G2_LabPreView>()._gameObject = this.gameObject;
@@ -460,7 +460,7 @@ public class G2_Laboratory : MonoBehaviour
                 // old row.
                 ItemManager.ItemUse(BF_Singleton<BF_Table>.Instance.GetTblLab(_curTblID).itemValue1);
 
-                BF_Singleton<BF_DataManager>.Instance.playerData._missionInfo[3].currentValue += 1;
+                BF_Singleton<BF_DataManager>.Instance.playerData._missionInfo[(int)MissionType.GetItems].currentValue += 1;
 
                 ReFresh();
                 break;
@@ -503,7 +503,7 @@ public class G2_Laboratory : MonoBehaviour
         }
 
 
-        if (_LabID == 1)
+        if (_LabID == (int)LabType.IncAttackDemage)
         {
             if (BF_Singleton<BF_DataManager>.Instance.playerData._LabInfo[_LabID].level < _maxLevel)
             {
@@ -529,7 +529,7 @@ public class G2_Laboratory : MonoBehaviour
                 _btn.interactable = false;
             }
         }
-        else if (this._LabID == 0)
+        else if (this._LabID == (int)LabType.GetJewel)
         {
 
             // While a sub popup is open, slot 0 levels up directly with no ad. Otherwise it goes
@@ -574,12 +574,12 @@ public class G2_Laboratory : MonoBehaviour
                 BF_Singleton<BF_DataManager>.Instance.playerData._LabInfo[_LabID].labID = BF_Singleton<BF_Table>.Instance.GetTblLab(_curTblID).nextID;
 
 
-                if (_LabID == 2)
+                if (_LabID == (int)LabType.IncBattleShipDemage)
                 {
                     BF_Singleton<BF_DataManager>.Instance.playerData._SkillInfo[0].reqMoney = BF_Singleton<BF_Table>.Instance.GetTblLab(BF_Singleton<BF_Table>.Instance.GetTblLab(_curTblID).nextID).itemValue2;
                     EventManager.SetSkillChange();
                 }
-                else if (_LabID == 3)
+                else if (_LabID == (int)LabType.IncDronAttackTime)
                 {
                     BF_Singleton<BF_DataManager>.Instance.playerData._autoDamage = BF_Singleton<BF_Table>.Instance.GetTblLab(BF_Singleton<BF_Table>.Instance.GetTblLab(_curTblID).nextID).itemValue1;
                     BF_Singleton<BF_DataManager>.Instance.playerData._SkillInfo[1].reqMoney = BF_Singleton<BF_Table>.Instance.GetTblLab(BF_Singleton<BF_Table>.Instance.GetTblLab(_curTblID).nextID).itemValue2;
@@ -600,14 +600,14 @@ public class G2_Laboratory : MonoBehaviour
 
                     EventManager.SetSkillChange();
                 }
-                else if (_LabID == 4)
+                else if (_LabID == (int)LabType.IncSpecialAttackAmount)
                 {
                     BF_Singleton<BF_DataManager>.Instance.playerData._SkillInfo[2].reqMoney = BF_Singleton<BF_Table>.Instance.GetTblLab(BF_Singleton<BF_Table>.Instance.GetTblLab(_curTblID).nextID).itemValue2;
                     EventManager.SetSkillChange();
                 }
-                else if (_LabID == 5)
+                else if (_LabID == (int)LabType.IncAllDemage)
                 {
-                    BF_Singleton<BF_DataManager>.Instance.playerData._SkillInfo[3].reqMoney = BF_Singleton<BF_Table>.Instance.GetTblLab(BF_Singleton<BF_Table>.Instance.GetTblLab(_curTblID).nextID).itemValue2;
+                    BF_Singleton<BF_DataManager>.Instance.playerData._SkillInfo[(int)statSkill.WeponActive1].reqMoney = BF_Singleton<BF_Table>.Instance.GetTblLab(BF_Singleton<BF_Table>.Instance.GetTblLab(_curTblID).nextID).itemValue2;
                 }
 
                 ReFresh();

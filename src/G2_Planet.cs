@@ -125,7 +125,7 @@ public class G2_Planet : MonoBehaviour
     {
         // HP scales with the player's manual damage and a random 0.8 to 1.2 factor, so a tougher
         // player meets a tougher monster; effect slot 10 lowers it.
-        _maxHp = BF_Table.Instance.GetTblPlanet(BF_DataManager.Instance.playerData._planetID).Monster[BF_DataManager.Instance.playerData._monsterID].HP * BF_DataManager.Instance.playerData._manualDamage * UnityEngine.Random.RandomRange(0.8f, 1.2f) * (1 -(BF_DataManager.Instance.playerData._EffectInfo[10].value));
+        _maxHp = BF_Table.Instance.GetTblPlanet(BF_DataManager.Instance.playerData._planetID).Monster[BF_DataManager.Instance.playerData._monsterID].HP * BF_DataManager.Instance.playerData._manualDamage * UnityEngine.Random.RandomRange(0.8f, 1.2f) * (1 -(BF_DataManager.Instance.playerData._EffectInfo[(int)Effect.DecMonsterHPRate].value));
         _curHP = _maxHp;
     }
 
@@ -413,7 +413,7 @@ public class G2_Planet : MonoBehaviour
            
         }
         _isBossCutScene = false;
-        BF_DataManager.Instance.playerData._missionInfo[2].currentValue++;
+        BF_DataManager.Instance.playerData._missionInfo[(int)MissionType.KillMonster].currentValue++;
         BF_DataManager.Instance.SavePlayerLocalData();
     }
 

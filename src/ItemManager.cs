@@ -29,21 +29,21 @@ public class ItemManager : MonoBehaviour
 				// The roll is scaled by 1 + a bonus and truncated: a roll of 100 with a bonus of
 				// 0.2 gives 120. Slot 5 is the gold bonus, slot 6 scales jewels and slot 7
 				// coins.
-				int _GCvalue = (int)(_goldrandom * (1f + BF_DataManager.Instance.playerData._EffectInfo[5].value));
+				int _GCvalue = (int)(_goldrandom * (1f + BF_DataManager.Instance.playerData._EffectInfo[(int)Effect.IncGodlRate].value));
 				BF_DataManager.Instance.playerData.gold += _GCvalue;
 				EventManager.ChangeMoney(BF_DataManager.Instance.playerData.gold);
 				Notify(itemID, _GCvalue);
 				break;    
 		    case EVVONEX.ItemType.JewelCoupon:
 				int jewelrandom = Random.RandomRange(BF_Table.Instance.GetTblItem(itemID).value1, BF_Table.Instance.GetTblItem(itemID).value2);
-				int _JCvalue = (int)(jewelrandom * (1f + BF_DataManager.Instance.playerData._EffectInfo[6].value));
+				int _JCvalue = (int)(jewelrandom * (1f + BF_DataManager.Instance.playerData._EffectInfo[(int)Effect.IncJewelRate].value));
 				BF_DataManager.Instance.playerData._jewel += _JCvalue;
 				EventManager.ChangeJewel(BF_DataManager.Instance.playerData._jewel);
 				Notify(itemID, _JCvalue);
 				break;
             case EVVONEX.ItemType.CoinCoupon:
 				int coinrandom = Random.RandomRange(BF_Table.Instance.GetTblItem (itemID).value1, BF_Table.Instance.GetTblItem (itemID).value2);
-				int _CCvalue = (int)(coinrandom * (1f + BF_DataManager.Instance.playerData._EffectInfo[7].value));
+				int _CCvalue = (int)(coinrandom * (1f + BF_DataManager.Instance.playerData._EffectInfo[(int)Effect.IncCoinRate].value));
                 BF_DataManager.Instance.playerData._coin += _CCvalue;
                 EventManager.ChangeCoin(BF_DataManager.Instance.playerData._coin);
                 Notify(itemID, _CCvalue);
@@ -79,15 +79,15 @@ public class ItemManager : MonoBehaviour
 				// Buff time adds up across uses, but the value is replaced by the latest item.
 				// value1 is a percentage: 50 becomes 0.5.
 				_duration = BF_Table.Instance.GetTblItem(itemID).value2;
-				BF_DataManager.Instance.playerData._buffInfo[0].time += _duration;
-				BF_DataManager.Instance.playerData._buffInfo[0].BuffValue = (float)(BF_Table.Instance.GetTblItem(itemID).value1 * .01);
+				BF_DataManager.Instance.playerData._buffInfo[(int)Buff.damage].time += _duration;
+				BF_DataManager.Instance.playerData._buffInfo[(int)Buff.damage].BuffValue = (float)(BF_Table.Instance.GetTblItem(itemID).value1 * .01);
 				EventManager.SetBuyBuff();
 				Notify(itemID, 1);
 				break;
 			case EVVONEX.ItemType.Buff_dron_damage:
 				_duration = BF_Table.Instance.GetTblItem(itemID).value2;
-				BF_DataManager.Instance.playerData._buffInfo[1].time += _duration;
-				BF_DataManager.Instance.playerData._buffInfo[1].BuffValue = (float)(BF_Table.Instance.GetTblItem(itemID).value1 * .01);
+				BF_DataManager.Instance.playerData._buffInfo[(int)Buff.manual].time += _duration;
+				BF_DataManager.Instance.playerData._buffInfo[(int)Buff.manual].BuffValue = (float)(BF_Table.Instance.GetTblItem(itemID).value1 * .01);
 				EventManager.SetBuyBuff();
 				Notify(itemID, 1);
 				break;
@@ -154,7 +154,7 @@ public class ItemManager : MonoBehaviour
         int monsterCurrentMaxhp = (int)((a / 10f) * t + b);
         double random = monsterCurrentMaxhp * Random.RandomRange(BF_Table.Instance.GetTblItem(itemID).value1, BF_Table.Instance.GetTblItem(itemID).value2) * 0.01;
         
-        goldFM = (int)(random * (1f + BF_DataManager.Instance.playerData._EffectInfo[5].value));
+        goldFM = (int)(random * (1f + BF_DataManager.Instance.playerData._EffectInfo[(int)Effect.IncGodlRate].value));
         
         return goldFM;
     }
