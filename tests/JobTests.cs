@@ -17,7 +17,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J01_TapShootsTheMonsterAndAKillPaysGoldAndBringsTheNext()
+    public void TapShootsTheMonsterAndAKillPaysGoldAndBringsTheNext()
     {
         Game.New();
         Game.Data._manualCriticalProb = 0;
@@ -45,7 +45,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J02_BeatingTheBossInTimeMovesToTheNextPlanet()
+    public void BeatingTheBossInTimeMovesToTheNextPlanet()
     {
         Game.New();
         Game.Run("type Cheat.planetNum 1");
@@ -67,7 +67,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J03_FullGaugeCallsTheGoldMonsterThatPaysOnEachHit()
+    public void FullGaugeCallsTheGoldMonsterThatPaysOnEachHit()
     {
         Game.New();
         Button call = Game.Get<Button>("GoldMonster.GoldMonsterCall");
@@ -89,7 +89,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J04_DroneFiresVolleysAndCreditsItsMission()
+    public void DroneFiresVolleysAndCreditsItsMission()
     {
         Game.New();
         double hp = Game.Hp;
@@ -105,7 +105,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J05_SkillButtonsTakeJewelsCountDownAndComeBack()
+    public void SkillButtonsTakeJewelsCountDownAndComeBack()
     {
         Game.New();
         Game.Data._jewel = 12;
@@ -137,7 +137,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J06_LabCardLevelsUpManualDamageWithGold()
+    public void LabCardLevelsUpManualDamageWithGold()
     {
         Game.New();
         Game.Run("call Popup Show LabPanel");
@@ -158,7 +158,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J07_LabBadgesCountAffordableUpgradesAndEnchant()
+    public void LabBadgesCountAffordableUpgradesAndEnchant()
     {
         Game.New();
         Game.Run("wait 1");
@@ -187,7 +187,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J08_ClaimingAMissionPaysItsRewardAndRaisesTheTarget()
+    public void ClaimingAMissionPaysItsRewardAndRaisesTheTarget()
     {
         Game.New();
         Game.Run("wait 1");
@@ -210,7 +210,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J09_CollectionLevelsUpWhenItsTargetIsMet()
+    public void CollectionLevelsUpWhenItsTargetIsMet()
     {
         Game.New();
         Game.Run("call App ItemUse 31");
@@ -227,7 +227,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J10_GoldCouponAddsGoldAndShowsItsNotice()
+    public void GoldCouponAddsGoldAndShowsItsNotice()
     {
         Game.New();
         Game.Run("call App ItemUse 11");
@@ -238,7 +238,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J11_LootIsPickedUpByATapOrByItself()
+    public void LootIsPickedUpByATapOrByItself()
     {
         Game.New();
         Game.Run("tapat 600 1200");
@@ -264,7 +264,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J12_ExplorationResultsListItemsAndCloseIntoThePool()
+    public void ExplorationResultsListItemsAndCloseIntoThePool()
     {
         Game.New();
         Game.Run("call Popup Show ExplorationResultPopup");
@@ -282,7 +282,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J13_OfflineTimeIsTakenOffTheTimersAtTheNextStart()
+    public void OfflineTimeIsTakenOffTheTimersAtTheNextStart()
     {
         Game.New();
         Game.Run("call App ItemUse 51");
@@ -303,7 +303,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J14_ASecondStartFindsTheGameAsItWasLeft()
+    public void ASecondStartFindsTheGameAsItWasLeft()
     {
         Game.New();
         Game.TapUntilKill();
@@ -324,7 +324,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J15_OptionsAreStoredAndAppliedAtTheNextStart()
+    public void OptionsAreStoredAndAppliedAtTheNextStart()
     {
         Game.New();
         Assert.Equal("Ver 1.0", Game.Text("Option.version"));
@@ -348,7 +348,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J16_PopupsShowOneMainWindowAtATime()
+    public void PopupsShowOneMainWindowAtATime()
     {
         Game.New();
         Assert.True(Game.Active("Tutorial"));
@@ -367,7 +367,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J17_CheatPanelSetsTheLevelAndCurrencies()
+    public void CheatPanelSetsTheLevelAndCurrencies()
     {
         Game.New();
         Game.Run("type Cheat.planetNum 0");
@@ -389,7 +389,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J18_PlayGamesSignsInAndTakesScoresAndProgress()
+    public void PlayGamesSignsInAndTakesScoresAndProgress()
     {
         Game.New();
         GPGS gpgs = Game.Get<GPGS>("GPGS");
@@ -410,7 +410,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J19_NumbersGetALetterPerThousandGroup()
+    public void NumbersGetALetterPerThousandGroup()
     {
         Assert.Equal("12.345A", MyUtils.DoubleToString(12345));
         Assert.Equal(12345, MyUtils.StringToDouble("12.345A"), 6);
@@ -419,7 +419,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J20_C2TDemoGeneratesATableClassFromItsCsv()
+    public void C2TDemoGeneratesATableClassFromItsCsv()
     {
         Game.New();
         Assert.Equal("id,name,power\n1,Scout,1.5\n2,Cruiser,3", Game.Get<InputField>("C2TDemo.input").text);
@@ -438,7 +438,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J21_SmallPartsDoWhatTheirCodeSays()
+    public void SmallPartsDoWhatTheirCodeSays()
     {
         Game.New();
         Timer timer = new Timer(2);
