@@ -31,17 +31,17 @@ public class Dradetix_Prefeb : MonoBehaviour {
         return prefeb;
     }
 
-    public static GameObject GetRandomSprite()
+    public static GameObject GetRandomPrefeb()
     {
         // The int max is exclusive, so this gives 1–4 and looks up "1" to "4". It returns null
         // when the name is absent.
         int rand = Random.Range(1, 5);
         string name = rand.ToString("N0");
 
-        GameObject sprite = null;
+        GameObject prefeb = null;
 
-        prefebs.TryGetValue(name, out sprite);
+        prefebs.TryGetValue(name, out prefeb);
 
-        return sprite;
+        return prefeb;
     }
 }

@@ -18,12 +18,12 @@ public class G2_ExplorationResult : MonoBehaviour {
 	}
 	
 	void OnEnable() {
-		EventManager.OnExpResultColse += DestoryObject;
+		EventManager.OnExpResultColse += ReturnToPool;
 	}
 	void OnDisable() {
-		EventManager.OnExpResultColse -= DestoryObject;
+		EventManager.OnExpResultColse -= ReturnToPool;
 	}
-	void DestoryObject()
+	void ReturnToPool()
 	{
 		// The pool key must match the name used by the manager when popping rows.
 		Singleton<ObjectPool>.Instance.PushToPool("ExplorationResult" , gameObject);

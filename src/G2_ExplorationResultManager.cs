@@ -40,11 +40,11 @@ public class G2_ExplorationResultManager : MonoBehaviour {
 
 	public void Add (string icon, string msg, int amount)
 	{
-		StartCoroutine (WaitSec2 (icon, msg, amount, _wait));
+		StartCoroutine (ShowRowAfter (icon, msg, amount, _wait));
 		_wait += 0.25f;
 	}
 
-	IEnumerator WaitSec2 (string icon, string msg, int amount , float sec)
+	IEnumerator ShowRowAfter (string icon, string msg, int amount , float sec)
 	{
 		yield return new WaitForSeconds (sec);
 
